@@ -1,0 +1,380 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Security.Cryptography;
+using System.Text;
+using System.Windows.Forms;
+using Chromium;
+using Chromium.Event;
+using Chromium.Remote;
+using Chromium.Remote.Event;
+using Chromium.WebBrowser;
+using ALLETRO.Controls;
+using DevComponents.DotNetBar;
+using DevComponents.DotNetBar.Metro;
+using Newtonsoft.Json;
+using Tools;
+using ABC.Tools;
+using DevComponents.DotNetBar.Metro.ColorTables;
+using ALLETRO.Domain;
+
+namespace ALLETRO.Gdzcjszj
+{
+    public partial class AcceleratedDepreciationForm : DevComponents.DotNetBar.Metro.MetroAppForm
+    {
+        ComponentResourceManager resources;
+        ABC.Tools.Frm_Glass skin;
+        private CefBrowser cef;
+        public string TaxpayerId;//登录界面的税号
+        public string tdpsToken = "";
+        public string uid = "";
+        public bool TokenTimeOut = false;
+        Dictionary<string, string> cookies = new Dictionary<string, string>();
+        object obj = new object();
+
+        public AcceleratedDepreciationForm()
+        {
+
+            InitializeComponent();
+            cef = new CefBrowser(this, Config.GDZCJSZJURL + "gdzc/zxbb/common/login/login1.action?t=gdzc");
+            cef.Dock = DockStyle.Fill;
+            cef.Show();
+            Pan_Body.Controls.Add(cef);
+            Chromium.WebBrowser.JSObject obj = cef.GlobalObject["loc"] as Chromium.WebBrowser.JSObject;
+            obj.AddFunction("JM").Execute += Frm_Hgwspz_JM;
+            Chromium.WebBrowser.JSObject jsObj = cef.GlobalObject["external"] as Chromium.WebBrowser.JSObject;
+            jsObj.AddFunction("Login").Execute += Frm_Hgwspz_Login;
+            jsObj.AddFunction("DownLoad").Execute += Frm_Hgwspz_Execute;
+            jsObj.AddFunction("TokenTimeout").Execute += Frm_Hgwspz_TokenTimeout;
+            string colorstr = App.Get("", "skin");
+            SetSkin(colorstr);
+            resources = new ComponentResourceManager(typeof(AcceleratedDepreciationForm));
+
+
+        }
+
+
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            if ((Visible) && (ALLETRO.Domain.Vars.IsXP))
+            {
+                if ((!this.DesignMode) && (skin == null))
+                {
+                    skin = new ABC.Tools.Frm_Glass(this);
+                    skin.Show(this);
+                }
+                base.OnVisibleChanged(e);
+            }
+            else
+            {
+                base.OnVisibleChanged(e);
+            }
+        }
+
+        void Frm_Hgwspz_TokenTimeout(object sender, Chromium.Remote.Event.CfrV8HandlerExecuteEventArgs e)
+        {
+
+            TokenTimeOut = true;
+
+        }
+        private void Frm_Hgwspz_Execute(object sender, CfrV8HandlerExecuteEventArgs e)
+        {
+            try
+            {
+
+                string node = App.GetCefArg(e, 0);
+                UIHelper.SafeBeginInvoke(this, new InvokeCall<string>((u) =>
+                {
+                    DownLoad(u);
+                }), node);
+
+            }
+            catch (Exception ex)
+            {
+
+            }
+
+        }
+        /// <summary>
+        /// 文件下载处理
+        /// </summary>
+        /// <param name="url">下载地址</param>
+        public string DownLoad(string url)
+        {
+            try
+            {
+                SaveFileDialog save = new SaveFileDialog();
+                save.Filter = "excel文件(*.xls)|*.xls";
+                DialogResult dr = save.ShowDialog(this);
+                string nullstr = string.Empty;
+                if (dr == DialogResult.OK)
+                {
+                    nullstr = save.FileName; save.Dispose();
+
+                    if (nullstr != null && nullstr.Trim().Length > 0)
+                    {
+                        DownloadFile(url, nullstr);
+                    }
+
+                    Msg.Info("下载成功！");
+                }
+            }
+            catch (Exception ex)
+            {
+                Log.Write(ex);
+            }
+            return "";
+        }
+
+        public void DownloadFile(string URL, string filename)
+        {
+            try
+            {
+                cookies.Clear();
+                CfxCookieVisitor cv = new CfxCookieVisitor();
+                cv.Visit += new CfxCookieVisitorVisitEventHandler(Vist_Visit);
+                CfxCookieManager.GetGlobalManager(null).VisitUrlCookies(URL, true, cv);
+
+                Application.DoEvents();//确保能拿到cookie。
+
+                
+                HttpWebRequest req = (HttpWebRequest)WebRequest.Create(URL);
+                req.CookieContainer = new CookieContainer();
+                foreach (KeyValuePair<string, string> cookie in cookies)//循环整个Cookie集合
+                {
+                    req.CookieContainer.Add(new Uri(URL), new Cookie(cookie.Key, cookie.Value));//调用该类将Cookie都传过去
+                }
+                HttpWebResponse response = (HttpWebResponse)req.GetResponse();
+                Stream ns = response.GetResponseStream();
+                Stream s = new FileStream(filename, FileMode.Create);
+                byte[] bt = new byte[1024];
+                int i = ns.Read(bt, 0, bt.Length);
+                while (i > 0)
+                {
+                    s.Write(bt, 0, i);
+                    i = ns.Read(bt, 0, bt.Length);
+                }
+                s.Flush();
+                ns.Flush();
+                s.Close();
+                ns.Close();
+            }
+            catch (Exception ex)
+            {
+                Log.Write(ex);
+            }
+        }
+
+        /// <summary>
+        /// 获取到浏览器中的Cookie
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void Vist_Visit(object sender, CfxCookieVisitorVisitEventArgs e)
+        {
+            cookies.Add(e.Cookie.Name, e.Cookie.Value);
+            e.SetReturnValue(true);
+        }
+
+
+
+
+
+
+        private void SetSkin(string colorstr)
+        {
+            if (string.IsNullOrEmpty(colorstr))
+                return;
+            colorstr = colorstr.Trim(new char[] { '#' });
+            byte colorr = Safe.FromHex(colorstr.Substring(0, 2))[0];
+            byte colorg = Safe.FromHex(colorstr.Substring(2, 2))[0];
+            byte colorb = Safe.FromHex(colorstr.Substring(4, 2))[0];
+            Color c = Color.FromArgb(colorr, colorg, colorb);
+            this.BackColor = c;
+            
+            this.Pan_Header.Style.BackColor1.Color = c;
+            this.Pan_Footer.Style.BackColor1.Color = c;
+            this.styleManager1.MetroColorParameters = new MetroColorGeneratorParameters(c, c);
+            this.styleManager1.ManagerColorTint = c;
+            App.Set("", "skin", colorstr);
+            this.Refresh();
+        }
+
+        private void Frm_Hgwspz_Login(object sender, CfrV8HandlerExecuteEventArgs e)
+        {
+            Submit();
+        }
+
+        protected override void WndProc(ref System.Windows.Forms.Message Msg)
+        {
+            if (Msg.Msg == WM_MOVE)
+            {
+                if (cef.BrowserHost != null)
+                {
+                    cef.BrowserHost.NotifyMoveOrResizeStarted();
+                }
+            }
+            base.WndProc(ref Msg);
+        }
+
+        private void Frm_Hgwspz_JM(object sender, CfrV8HandlerExecuteEventArgs e)
+        {
+            try
+            {
+                string str = App.GetCefArg(e, 0);
+                var pars = GetPars(this.TaxpayerId, str, this.tdpsToken, this.uid);
+                e.SetReturnValue(CfrV8Value.CreateString(string.Join("|", pars)));
+            }
+            catch 
+            {
+                
+            }
+        }
+
+        public string RandString(int len)
+        {
+            string ret = "";
+            using (RandomNumberGenerator rng = RandomNumberGenerator.Create())
+            {
+                byte[] buf = new byte[4];
+                for (int i = 0; i < len; i++)
+                {
+                    rng.GetBytes(buf);
+                    ret += (char)(48 + BitConverter.ToUInt32(buf, 0) % 74);
+                }
+            }
+            return ret;
+        }
+        public void Submit()
+        {
+            cef.ExecuteJavascript(@"
+                    
+                    if($('#msg').val() != ''){
+                        alert($('#msg').val());
+                        external.TokenTimeout();
+                        loc.CloseBrowser();
+                    }
+
+                    var ser = $('#sernum').val();
+                    var info = loc.JM(ser);
+                    var ps = info.split('|');
+                    var i = ps[0];
+                    var k  = ps[1];
+                    $('#i').val(i);
+                    $('#k').val(k);
+                    $('#submit').click();                   
+                ");
+
+        }
+
+        public string[] GetPars(string nsrsbh, string token, string TdpsToken, string Uid)
+        {
+            string result = this.RandString(8);
+            string text = "{0}----{1}----{2}";
+            text = string.Format(text, nsrsbh, TdpsToken, Uid);
+            string item = Safe.EncryptDES(text, result);
+            string item2 = Safe.RSAEncrypt(token + result);
+            return new string[]
+			{
+				item, 
+				item2
+			};
+        }
+
+        private void Btn_Grzx_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                App.OpenInBrowser("http://help.example/help/knowledge/list.html?categoryCode=888888z5214x", cef);
+                App.CsptLog("固定资产加速折旧系统", "点击帮助", "E-gdzc");
+            }
+            catch (Exception ex)
+            {
+            }
+        }
+
+        private DateTime PreClickTime = DateTime.Now;
+        private void Pan_Header_MouseDown(object sender, MouseEventArgs e)
+        {
+            DateTime nowTime = DateTime.Now;
+
+            // 防止鼠标快速移动        
+            if (( nowTime - PreClickTime).TotalMilliseconds >= 300) 
+            {
+                Win32.MoveWindow(this);
+            }
+            PreClickTime = nowTime;
+        }
+
+        private void Pan_Header_DoubleClick(object sender, EventArgs e)
+        {
+            if (this.WindowState == System.Windows.Forms.FormWindowState.Maximized)
+            {
+                this.WindowState = System.Windows.Forms.FormWindowState.Normal;
+            }
+            else
+            {
+                this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
+            }
+        }
+
+        public void ReSetImage()
+        {
+            this.Btn_Qyxxwh.Image = ((System.Drawing.Image)(this.resources.GetObject("Btn_Qyxxwh.Image")));
+            this.Btn_Jcsj.Image = ((System.Drawing.Image)(this.resources.GetObject("Btn_Jcsj.Image")));
+            this.Btn_Jszjtz.Image = ((System.Drawing.Image)(this.resources.GetObject("Btn_Jszjtz.Image")));
+            this.Btn_Yjdbb.Image = ((System.Drawing.Image)(this.resources.GetObject("Btn_Yjdbb.Image")));
+            this.Btn_Ndbb.Image = ((System.Drawing.Image)(this.resources.GetObject("Btn_Ndbb.Image")));
+            this.Btn_Grzx.Image = ((System.Drawing.Image)(this.resources.GetObject("Btn_Grzx.Image")));
+        }
+        private void Btn_Qyxxwh_Click(object sender, EventArgs e)
+        {
+            ReSetImage();
+            this.Btn_Qyxxwh.Image = ((System.Drawing.Image)(this.resources.GetObject("Btn_Qyxxwh.HoverImage")));
+            this.Item_Nav.RecalcLayout();
+            this.cef.LoadUrl(Config.GDZCJSZJURL + "gdzc/zxbb/gdzcsjcj/gdzcqyxx/baseQyjcxx.action?nsrsbh=" + this.TaxpayerId);
+            App.CsptLog("固定资产加速折旧系统", "点击企业信息维护", "E-gdzc");
+        }
+        private void Btn_Jcsj_Click(object sender, EventArgs e)
+        {
+            ReSetImage();
+            this.Btn_Jcsj.Image = ((System.Drawing.Image)(this.resources.GetObject("Btn_Jcsj.HoverImage")));
+            this.Item_Nav.RecalcLayout();
+            this.cef.LoadUrl(Config.GDZCJSZJURL + "gdzc/zxbb/gdzcsjcj/gdzcjcxx/basedata.action?nsrsbh=" + this.TaxpayerId);
+            App.CsptLog("固定资产加速折旧系统", "点击基础信息", "E-gdzc");
+        }
+
+        private void Btn_Jszjtz_Click(object sender, EventArgs e)
+        {
+            ReSetImage();
+            this.Btn_Jszjtz.Image = ((System.Drawing.Image)(this.resources.GetObject("Btn_Jszjtz.HoverImage")));
+            this.Item_Nav.RecalcLayout();
+            this.cef.LoadUrl(Config.GDZCJSZJURL + "gdzc/zxbb/gdzcsjcj/gdzctzxx/indextzxx.action?gdzcCxModel.nsrsbh=" + this.TaxpayerId);
+            App.CsptLog("固定资产加速折旧系统", "点击加速折旧台账", "E-gdzc");
+        }
+
+        private void Btn_Yjdbb_Click(object sender, EventArgs e)
+        {
+            ReSetImage();
+            this.Btn_Yjdbb.Image = ((System.Drawing.Image)(this.resources.GetObject("Btn_Yjdbb.HoverImage")));
+            this.Item_Nav.RecalcLayout();
+            this.cef.LoadUrl(Config.GDZCJSZJURL + "gdzc/zxbb/gdzcsjcj/yjqkb/loadview.action?nsrsbh=" + this.TaxpayerId);
+            App.CsptLog("固定资产加速折旧系统", "点击月季度报表", "E-gdzc");
+        }
+
+        private void Btn_Ndbb_Click(object sender, EventArgs e)
+        {
+            ReSetImage();
+            this.Btn_Ndbb.Image = ((System.Drawing.Image)(this.resources.GetObject("Btn_Ndbb.HoverImage")));
+            this.Item_Nav.RecalcLayout();
+            this.cef.LoadUrl(Config.GDZCJSZJURL + "gdzc/zxbb/gdzcsjcj/yjqkb/viewnb.action?nsrsbh=" + this.TaxpayerId);
+            App.CsptLog("固定资产加速折旧系统", "点击年报报表", "E-gdzc");
+        }
+
+    }
+}
