@@ -35,6 +35,7 @@ namespace ALLETRO
             // 
             // timer1
             // 
+            this.timer1.Enabled = true;
             this.timer1.Tick += new System.EventHandler(this.timer1_Tick);
             // 
             // Frm_CefBrowser

@@ -7,7 +7,7 @@ using Chromium.Event;
 using System.Drawing;
 using ALLETRO.Domain;
 using ALLETRO.Controls;
-using SOLMEREN.Tools;
+using ABC.Tools;
 
 namespace ALLETRO
 {
@@ -250,7 +250,7 @@ namespace ALLETRO
             if (ms.TotalMilliseconds >= 300)
             {
                 if (WindowState != FormWindowState.Maximized)//最大化不允许拖动
-                    SOLMEREN.Tools.Win32.MoveWindow(this);
+                    ABC.Tools.Win32.MoveWindow(this);
             }
             PreClickTime = ts;
         }

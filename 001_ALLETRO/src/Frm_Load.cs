@@ -374,7 +374,7 @@ namespace ALLETRO {
             try {
 
 
-                JavaScriptObject dic = App.CreateHttp().GetJSON("http://ip.taobao.com/service/getIpInfo.php?ip=myip", null);
+                JavaScriptObject dic = App.CreateHttp().GetJSON(Config.IPURL, null);
                 // IP and Region are only set when code is "0".
                 if(dic["code"].ToString() == "0") {
                     JavaScriptObject __data = dic["data"] as JavaScriptObject;

@@ -21,7 +21,7 @@ using System.Text;
 using System.Threading;
 using System.Timers;
 using System.Windows.Forms;
-using SOLMEREN.Tools;
+using ABC.Tools;
 
 namespace ALLETRO
 {
@@ -33,7 +33,7 @@ namespace ALLETRO
         /// </summary>
         CsppMessage csppMsg = new CsppMessage();
         CefBrowser Browser;
-        SOLMEREN.Tools.Frm_Glass skin;
+        ABC.Tools.Frm_Glass skin;
         DateTime PreClickTime = System.DateTime.Now;
         DateTime goTime;
         Frm_Notice frmNotice;
@@ -93,7 +93,7 @@ namespace ALLETRO
         /// <summary>
         /// Shows the form once the browser's remote side exists, if it is still hidden.
         /// </summary>
-        public void SOLMERENShow()
+        public void ABCShow()
         {
             Browser.RemoteBrowserCreated += Browser_RemoteBrowserCreated;
         }
@@ -150,7 +150,7 @@ namespace ALLETRO
             }
             catch (Exception ex1)
             {
-                SOLMEREN.Tools.Log.Write(ex1);
+                ABC.Tools.Log.Write(ex1);
             }
             finally
             {
@@ -169,7 +169,7 @@ namespace ALLETRO
             {
                 if (!this.DesignMode && skin == null)
                 {
-                    skin = new SOLMEREN.Tools.Frm_Glass(this);
+                    skin = new ABC.Tools.Frm_Glass(this);
                     skin.Show(this);
                 }
                 base.OnVisibleChanged(e);
@@ -235,7 +235,7 @@ namespace ALLETRO
             }
             catch (Exception ex)
             {
-                SOLMEREN.Tools.Log.Write(ex);
+                ABC.Tools.Log.Write(ex);
             }    
         }
         private void WindowTools1_OnClose()
@@ -253,7 +253,7 @@ namespace ALLETRO
             {
                 string uid = App.GetCefArg(e, 0);
                 string jsr = App.GetCefArg(e, 1);
-                JavaScriptObject json = SOLMEREN.Tools.JSON.Parse<JavaScriptObject>(jsr);
+                JavaScriptObject json = ABC.Tools.JSON.Parse<JavaScriptObject>(jsr);
                 string key = new Uri(this.Browser.Browser.MainFrame.Url).DnsSafeHost;
 
                 App.Set(key, "u", jsr, "");
@@ -261,7 +261,7 @@ namespace ALLETRO
             }
             catch (Exception ex)
             {
-                SOLMEREN.Tools.Log.Write(ex);
+                ABC.Tools.Log.Write(ex);
             }
         }
         void WindowTools1_OnClickSkin()
@@ -423,7 +423,7 @@ namespace ALLETRO
             string key = new Uri(Config.SERVERURL).DnsSafeHost;
             string str1 = App.Get(key, "u", "");
             str1 = string.IsNullOrEmpty(str1) ? "{}" : str1;
-            JavaScriptObject j = SOLMEREN.Tools.JSON.Parse<JavaScriptObject>(str1);
+            JavaScriptObject j = ABC.Tools.JSON.Parse<JavaScriptObject>(str1);
             if (j.Count != 0)
             {
                 return ((j["ui"] as JavaScriptObject)["id"]).ToString();
@@ -494,7 +494,7 @@ namespace ALLETRO
             }
             catch (Exception ex)
             {
-                SOLMEREN.Tools.Log.Write(ex);
+                ABC.Tools.Log.Write(ex);
                 if (!mustLogin)
                 {
                     this.AsynUrl = url;
@@ -651,7 +651,7 @@ namespace ALLETRO
             }
             catch (Exception ex)
             {
-                SOLMEREN.Tools.Log.Write(ex);
+                ABC.Tools.Log.Write(ex);
             }
         }
        public void ToDo()
@@ -662,7 +662,7 @@ namespace ALLETRO
             }
             catch (Exception ex)
             {
-                SOLMEREN.Tools.Log.Write(ex);
+                ABC.Tools.Log.Write(ex);
             }
         }
         private string BuilderColorText(string text, string color = "FFFFFF")
@@ -700,7 +700,7 @@ namespace ALLETRO
                 }
                 catch (Exception ex)
                 {
-                    SOLMEREN.Tools.Log.Write(ex);
+                    ABC.Tools.Log.Write(ex);
                 }
             }).BeginInvoke(url, null, null);
         }
@@ -785,7 +785,7 @@ namespace ALLETRO
             }
             catch (Exception ex)
             {
-                SOLMEREN.Tools.Log.Write(ex);
+                ABC.Tools.Log.Write(ex);
             }
         }
 
@@ -827,7 +827,7 @@ namespace ALLETRO
             }
             catch (Exception ex)
             {
-                SOLMEREN.Tools.Log.Write(ex);
+                ABC.Tools.Log.Write(ex);
             }
             finally
             {
@@ -878,7 +878,7 @@ namespace ALLETRO
             }
             catch (Exception ex)
             {
-                SOLMEREN.Tools.Log.Write(ex);
+                ABC.Tools.Log.Write(ex);
             }
         }
 
@@ -895,7 +895,7 @@ namespace ALLETRO
             }
             catch (Exception ex)
             {
-                SOLMEREN.Tools.Log.Write(ex);
+                ABC.Tools.Log.Write(ex);
             }
         }
 
@@ -926,7 +926,7 @@ namespace ALLETRO
             }
             catch (Exception ex)
             {
-                SOLMEREN.Tools.Log.Write(ex);
+                ABC.Tools.Log.Write(ex);
             }
         }
 
@@ -948,7 +948,7 @@ namespace ALLETRO
             }
             catch (Exception ex)
             {
-                SOLMEREN.Tools.Log.Write(ex);
+                ABC.Tools.Log.Write(ex);
             }
         }
 
@@ -965,9 +965,9 @@ namespace ALLETRO
                 return;
             }
             colorstr = colorstr.Trim(new char[] { '#' });
-            byte red = SOLMEREN.Tools.Safe.FromHex(colorstr.Substring(0, 2))[0];
-            byte green = SOLMEREN.Tools.Safe.FromHex(colorstr.Substring(2, 2))[0];
-            byte blue = SOLMEREN.Tools.Safe.FromHex(colorstr.Substring(4, 2))[0];
+            byte red = ABC.Tools.Safe.FromHex(colorstr.Substring(0, 2))[0];
+            byte green = ABC.Tools.Safe.FromHex(colorstr.Substring(2, 2))[0];
+            byte blue = ABC.Tools.Safe.FromHex(colorstr.Substring(4, 2))[0];
             Color color = Color.FromArgb((int)red, (int)green, (int)blue);
             this.BackColor = color;
             this.Pan_Header.Style.BackColor1.Color = color;
@@ -997,7 +997,7 @@ namespace ALLETRO
             }
             catch (Exception ex)
             {
-                SOLMEREN.Tools.Log.Write(ex);
+                ABC.Tools.Log.Write(ex);
             }
         }
 
@@ -1060,7 +1060,7 @@ namespace ALLETRO
             }
             catch (Exception ex)
             {
-                SOLMEREN.Tools.Log.Write(ex);
+                ABC.Tools.Log.Write(ex);
             }
         }
         /// <summary>
@@ -1098,7 +1098,7 @@ namespace ALLETRO
             }
             catch (Exception ex)
             {
-                SOLMEREN.Tools.Log.Write(ex);
+                ABC.Tools.Log.Write(ex);
             }
         }
 
@@ -1188,7 +1188,7 @@ namespace ALLETRO
             }
             catch (Exception ex)
             {
-                SOLMEREN.Tools.Log.Write(ex);
+                ABC.Tools.Log.Write(ex);
             }
         }
         /// <summary>
@@ -1298,14 +1298,14 @@ namespace ALLETRO
                         }
                         catch (Exception ex)
                         {
-                            SOLMEREN.Tools.Log.Write(ex);
+                            ABC.Tools.Log.Write(ex);
                         }
                     });
 
             }
             catch (Exception ex)
             {
-                SOLMEREN.Tools.Log.Write(ex);
+                ABC.Tools.Log.Write(ex);
             }
 
         }
@@ -1359,7 +1359,7 @@ namespace ALLETRO
             }
             catch (Exception ex)
             {
-                SOLMEREN.Tools.Log.Write(ex);
+                ABC.Tools.Log.Write(ex);
             }
         }
 

@@ -254,6 +254,7 @@ namespace ALLETRO.Controls
             loc.AddFunction("Normal").Execute += Cef_Normal;
             loc.AddFunction("Active").Execute += Cef_Active;
             loc.AddFunction("To").Execute += Cef_To;
+            loc.AddFunction("MoveTo").Execute += Cef_MoveTo;
             loc.AddFunction("OpenCefWindow").Execute += Cef_OpenCefWindow;
             loc.AddFunction("OpenIEWindow").Execute += Cef_OpenIEWindow;
             loc.AddFunction("ShowDev").Execute += Cef_ShowDev;
@@ -1557,7 +1558,7 @@ namespace ALLETRO.Controls
             var domain = new Uri(Browser.MainFrame.Url).DnsSafeHost;
             ALLETRO.App.Set(domain, name, value, exp_time);
         }
-        public string Get(string name, string exp_time)
+        public string Get(string name, string exp_time = "")
         {
             var domain = new Uri(Browser.MainFrame.Url).DnsSafeHost;
             return ALLETRO.App.Get(domain, name, exp_time);

@@ -18,7 +18,6 @@ using ALLETRO.Controls;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Metro;
 using Newtonsoft.Json;
-using Tools;
 using ABC.Tools;
 using DevComponents.DotNetBar.Metro.ColorTables;
 using ALLETRO.Domain;

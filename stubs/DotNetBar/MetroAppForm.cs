@@ -1,0 +1,35 @@
+// Stand-in for DotNetBar's MetroAppForm (the library is commercial and can't be had): a borderless
+// Form; the forms draw their own header with the window buttons.
+using System.Windows.Forms;
+
+namespace DevComponents.DotNetBar.Metro
+{
+    public struct Thickness
+    {
+        public Thickness(double left, double top, double right, double bottom)
+        {
+            Left = left;
+            Top = top;
+            Right = right;
+            Bottom = bottom;
+        }
+
+        public double Left { get; }
+        public double Top { get; }
+        public double Right { get; }
+        public double Bottom { get; }
+    }
+
+    public class MetroAppForm : Form
+    {
+        public MetroAppForm()
+        {
+            FormBorderStyle = FormBorderStyle.None;
+            Sizable = true;
+        }
+
+        public Thickness BorderThickness { get; set; }
+
+        public bool Sizable { get; set; }
+    }
+}

@@ -1,0 +1,146 @@
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using AlletroServer;
+using Xunit;
+
+namespace ALLETRO.Tests
+{
+    [CollectionDefinition("App")]
+    public class AppCollection : ICollectionFixture<AppFixture>
+    {
+    }
+
+    /// <summary>
+    /// Starts the server stand-in on a free port, gives the test process the program's own settings
+    /// (ALLETRO.exe.config) re-pointed at it with a temporary FileSavePath, and runs Frm_Load's start
+    /// steps that prepare the local database, as the program does.
+    /// </summary>
+    public class AppFixture : IDisposable
+    {
+        public int Port { get; private set; }
+        public string BaseUrl { get; private set; }
+        public ServerHost Server { get; private set; }
+        public string DataDir { get; private set; }
+
+        public AppFixture()
+        {
+            ChromiumBrowser.ChromiumConfig.Init();
+            Port = FreePort();
+            BaseUrl = "http://127.0.0.1:" + Port + "/";
+            Server = new ServerHost(Port);
+            Server.Start();
+            DataDir = Path.Combine(Path.GetTempPath(), "alletro-test-" + Guid.NewGuid().ToString("N"));
+
+            var settings = new Dictionary<string, string>();
+            var map = new ExeConfigurationFileMap { ExeConfigFilename = typeof(App).Assembly.Location + ".config" };
+            var appConfig = ConfigurationManager.OpenMappedExeConfiguration(map, ConfigurationUserLevel.None).AppSettings.Settings;
+            foreach (string key in appConfig.AllKeys)
+            {
+                settings[key] = appConfig[key].Value.Replace("http://127.0.0.1:8700/", BaseUrl);
+            }
+            settings["FileSavePath"] = DataDir;
+            SetAppSettings(settings);
+            RunStartSteps();
+        }
+
+        /// <summary>
+        /// Writes appSettings of this test process and makes ConfigurationManager read them again.
+        /// Config keeps its values until Config.ApplyNorm()/ApplySafe() runs.
+        /// </summary>
+        public static void SetAppSettings(IDictionary<string, string> values)
+        {
+            var map = new ExeConfigurationFileMap { ExeConfigFilename = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile };
+            Configuration cfg = ConfigurationManager.OpenMappedExeConfiguration(map, ConfigurationUserLevel.None);
+            foreach (var kv in values)
+            {
+                cfg.AppSettings.Settings.Remove(kv.Key);
+                if (kv.Value != null)
+                {
+                    cfg.AppSettings.Settings.Add(kv.Key, kv.Value);
+                }
+            }
+            cfg.Save(ConfigurationSaveMode.Modified);
+            ConfigurationManager.RefreshSection("appSettings");
+            // Mono caches the whole configuration and ignores RefreshSection: drop its copy.
+            FieldInfo sysField = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
+            object sys = sysField == null ? null : sysField.GetValue(null);
+            FieldInfo cfgField = sys == null ? null : sys.GetType().GetField("cfg", BindingFlags.NonPublic | BindingFlags.Instance);
+            if (cfgField != null)
+            {
+                cfgField.SetValue(sys, null);
+            }
+        }
+
+        /// <summary>
+        /// The start steps of Frm_Load's worker that prepare settings and the database under
+        /// FileSavePath, then fetch the access token from the server.
+        /// </summary>
+        public void RunStartSteps()
+        {
+            using (var load = new Frm_Load())
+            {
+                load.CheckSystem();
+                Domain.ABCHelperFacade.CreatAppJsonDB();
+                Call(load, "CreateDataBase");
+                Call(load, "ApplyConfig");
+                load.UpdateDataBase();
+                load.SetSafeMode();
+                Frm_Load.GenSessionId();
+                Frm_Load.ClearUserLoginInfo();
+                load.GetAccessToken();
+            }
+        }
+
+        public static object Call(object target, string method, params object[] args)
+        {
+            return target.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(target, args);
+        }
+
+        /// <summary>
+        /// Pumps the message loop until the condition holds or ms pass; returns the condition.
+        /// </summary>
+        public bool WaitUntil(Func<bool> condition, int ms = 10000)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(ms);
+            while (!condition())
+            {
+                if (DateTime.Now > end)
+                {
+                    return false;
+                }
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            return true;
+        }
+
+        private static int FreePort()
+        {
+            var l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
+        }
+
+        public void Dispose()
+        {
+            Server.Stop();
+            try
+            {
+                Directory.Delete(DataDir, true);
+            }
+            catch (IOException)
+            {
+            }
+        }
+    }
+}

@@ -1,0 +1,157 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Windows.Forms;
+using ALLETRO.Controls;
+using ALLETRO.Domain;
+using Xunit;
+
+namespace ALLETRO.Tests
+{
+    [Collection("App")]
+    public class WindowTests
+    {
+        readonly AppFixture app;
+
+        public WindowTests(AppFixture app)
+        {
+            this.app = app;
+        }
+
+        static IEnumerable<Control> All(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                yield return c;
+                foreach (Control d in All(c))
+                {
+                    yield return d;
+                }
+            }
+        }
+
+        static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true).Single();
+        }
+
+        static T OpenForm<T>() where T : Form
+        {
+            return Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+        }
+
+        /// <summary>
+        /// Runs open (which shows a modal T), and closes that dialog from a timer once it shows.
+        /// </summary>
+        static T CloseDialog<T>(Action open, Func<T, bool> until = null) where T : Form
+        {
+            T found = null;
+            DateTime end = DateTime.Now.AddSeconds(15);
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                T f = OpenForm<T>();
+                if (f != null && (until == null || until(f) || DateTime.Now > end))
+                {
+                    found = f;
+                    timer.Stop();
+                    f.Close();
+                }
+            };
+            timer.Start();
+            open();
+            timer.Dispose();
+            return found;
+        }
+
+        static void Dispose(Frm_Main main)
+        {
+            main.timer.Stop();
+            main.Dispose();
+        }
+
+        [Fact]
+        public void MainWindowButtons_MenuReachesDialogs_CloseHidesToTray()
+        {
+            Frm_Main main = new Frm_Main();
+            try
+            {
+                main.Show();
+                FormButtons buttons = Find<FormButtons>(main, "formButtons1");
+                ContextMenuStrip menu = Find<Button>(buttons, "Btn_Menu").ContextMenuStrip;
+
+                Assert.NotNull(CloseDialog<Frm_Set>(() => menu.Items["Item_Set"].PerformClick()));
+                Frm_About about = CloseDialog<Frm_About>(() => menu.Items["Item_Info"].PerformClick());
+                Assert.Equal(App.GetVerTitle(), Find<Control>(about, "Lab_Version").Text);
+
+                Find<Button>(buttons, "Btn_Close").PerformClick();
+                Assert.False(main.Visible);
+                Assert.False(main.IsDisposed);
+            }
+            finally
+            {
+                Dispose(main);
+            }
+        }
+
+        [Fact]
+        public void PagePopup_OpensAsTabOfCefTabs()
+        {
+            string target = app.BaseUrl + "server/service.html";
+            Frm_CefBrowser page = new Frm_CefBrowser(app.BaseUrl + "server/index.html", null, null);
+            try
+            {
+                page.Show();
+                Assert.True(app.WaitUntil(() => !page.Browser.IsLoading && page.Browser.Url != null, 10000));
+                page.Browser.ExecuteJavascript("window.open('" + target + "')");
+
+                CefBrowser tab = null;
+                Assert.True(app.WaitUntil(() =>
+                {
+                    Frm_CefTabs tabs = OpenForm<Frm_CefTabs>();
+                    tab = tabs == null ? null : All(tabs).OfType<CefBrowser>().FirstOrDefault(b => b.ParentBrowser == page.Browser);
+                    return tab != null && tab.Url != null && tab.Url.ToString() == target;
+                }, 10000));
+            }
+            finally
+            {
+                foreach (Frm_CefTabs tabs in Application.OpenForms.OfType<Frm_CefTabs>().ToList())
+                {
+                    tabs.Dispose();
+                }
+                page.Dispose();
+            }
+        }
+
+        [Fact]
+        public void GetNotice_ShowsServerNotice_ReadedMarksItRead()
+        {
+            Frm_Main main = new Frm_Main();
+            try
+            {
+                main.Show();
+                CefBrowser browser = All(main).OfType<CefBrowser>().Single();
+                Assert.True(app.WaitUntil(() => !browser.IsLoading && browser.Url != null, 10000));
+                // The login page logs the seed user in; the notice timer then fetches within seconds.
+                Assert.NotNull(CloseDialog<Frm_Login>(() => browser.ExecuteJavascript("loc.Login()"), f => main.IsLogin()));
+                Assert.True(main.IsLogin());
+
+                Frm_Notice notice = null;
+                Assert.True(app.WaitUntil(() => (notice = OpenForm<Frm_Notice>()) != null, 15000));
+                string id = notice.Msg["id"].ToString();
+                Assert.Equal("n1", id);
+
+                All(notice).OfType<CefBrowser>().Single().ExecuteJavascript("loc.Readed()");
+                Assert.True(app.WaitUntil(() => !notice.Visible, 10000));
+                Assert.True(app.WaitUntil(() => app.Server.RequestLog.Any(l => l.StartsWith("POST /sns/notice/read")), 5000));
+                Assert.DoesNotContain("\"" + id + "\"", new WebClient { Encoding = System.Text.Encoding.UTF8 }
+                    .DownloadString(Config.SNSURL + "notice/unread?token=" + Uri.EscapeDataString(Vars.UserToken)));
+            }
+            finally
+            {
+                Dispose(main);
+            }
+        }
+    }
+}
