@@ -33,7 +33,7 @@ namespace ALLETRO
             this.Lab_Message.Name = "Lab_Message";
             this.Lab_Message.Size = new System.Drawing.Size(360, 60);
             this.Lab_Message.TabIndex = 0;
-            this.Lab_Message.Text = "连续3次升级失败，请点击“手动升级”启动升级程序，或稍后再试。";
+            this.Lab_Message.Text = "连续3次升级失败，请手动启动升级程序。";
             // 
             // Btn_Update
             // 

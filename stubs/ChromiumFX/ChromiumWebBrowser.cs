@@ -28,6 +28,7 @@ namespace Chromium.WebBrowser
         int current = -1;
         int pending;
         string view = "";
+        ContextMenuStrip menu;
 
         protected CfrBrowser remoteBrowser = new CfrBrowser();
 
@@ -483,7 +484,8 @@ namespace Chromium.WebBrowser
                 }
                 Ui(() =>
                 {
-                    var menu = new ContextMenuStrip();
+                    menu = menu ?? new ContextMenuStrip();
+                    menu.Items.Clear();
                     foreach (var item in model.Items)
                     {
                         int id = item.Key;

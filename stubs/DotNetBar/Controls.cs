@@ -13,7 +13,7 @@ namespace DevComponents.DotNetBar.Controls
 
         public CheckBoxX()
         {
-            SetStyle(ControlStyles.SupportsTransparentBackColor | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint, true);
+            SetStyle(Markup.PaintStyles | ControlStyles.SupportsTransparentBackColor, true);
             base.BackColor = Color.Transparent;
             BackgroundStyle = new ElementStyle();
         }
@@ -75,7 +75,7 @@ namespace DevComponents.DotNetBar.Controls
 
         public SwitchButton()
         {
-            SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint, true);
+            SetStyle(Markup.PaintStyles, true);
             BackgroundStyle = new ElementStyle();
             OnText = "ON";
             OffText = "OFF";
@@ -142,7 +142,7 @@ namespace DevComponents.DotNetBar.Controls
 
         public CircularProgress()
         {
-            SetStyle(ControlStyles.SupportsTransparentBackColor | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint, true);
+            SetStyle(Markup.PaintStyles | ControlStyles.SupportsTransparentBackColor, true);
             base.BackColor = Color.Transparent;
             BackgroundStyle = new ElementStyle();
             ProgressColor = Color.DarkSlateGray;

@@ -12,7 +12,7 @@ namespace DevComponents.DotNetBar
     public enum eBorderType { None, SingleLine }
 
     [Flags]
-    public enum eBorderSide { None = 0, Top = 1, Left = 2, Right = 4, Bottom = 8, All = 15 }
+    public enum eBorderSide { None = 0, Top = 1, Left = 2, Right = 4, Bottom = 8 }
 
     public enum eHotTrackingStyle { Image, Color, Glow }
     public enum eButtonTextAlignment { Center, Left }

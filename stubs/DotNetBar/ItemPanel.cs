@@ -95,9 +95,9 @@ namespace DevComponents.DotNetBar
     public class SubItemsCollection : IEnumerable<BaseItem>
     {
         readonly List<BaseItem> items = new List<BaseItem>();
-        readonly Control owner;
+        readonly ItemPanel owner;
 
-        internal SubItemsCollection(Control owner)
+        internal SubItemsCollection(ItemPanel owner)
         {
             this.owner = owner;
         }
@@ -109,7 +109,7 @@ namespace DevComponents.DotNetBar
                 item.Container = owner;
                 items.Add(item);
             }
-            items[0].Changed();
+            owner.RecalcLayout();
         }
 
         public IEnumerator<BaseItem> GetEnumerator()
@@ -130,7 +130,7 @@ namespace DevComponents.DotNetBar
 
         public ItemPanel()
         {
-            SetStyle(ControlStyles.SupportsTransparentBackColor | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint, true);
+            SetStyle(Markup.PaintStyles | ControlStyles.SupportsTransparentBackColor, true);
             base.BackColor = Color.Transparent;
             BackgroundStyle = new ElementStyle();
             Items = new SubItemsCollection(this);

@@ -10,7 +10,7 @@ namespace DevComponents.DotNetBar
     {
         public LabelX()
         {
-            SetStyle(ControlStyles.SupportsTransparentBackColor | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint, true);
+            SetStyle(Markup.PaintStyles | ControlStyles.SupportsTransparentBackColor, true);
             SetStyle(ControlStyles.Selectable, false);
             base.BackColor = Color.Transparent;
             BackgroundStyle = new ElementStyle();
@@ -71,7 +71,7 @@ namespace DevComponents.DotNetBar
 
         public ButtonX()
         {
-            SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint, true);
+            SetStyle(Markup.PaintStyles, true);
             TextColor = Color.Black;
             EnableMarkup = true;
             StyleManager.Changed += StyleChanged;

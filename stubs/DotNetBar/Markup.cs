@@ -9,6 +9,9 @@ namespace DevComponents.DotNetBar
 {
     internal static class Markup
     {
+        /// <summary>The styles of the controls that paint themselves.</summary>
+        internal const ControlStyles PaintStyles = ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint;
+
         static readonly Regex Tag = new Regex("<(/?)(\\w*)(?:\\s+color\\s*=\\s*\"?([^\"\\s>]*)\"?)?[^>]*>", RegexOptions.IgnoreCase);
         const TextFormatFlags Flags = TextFormatFlags.NoPadding | TextFormatFlags.NoPrefix | TextFormatFlags.SingleLine;
 

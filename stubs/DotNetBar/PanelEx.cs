@@ -12,7 +12,7 @@ namespace DevComponents.DotNetBar
     {
         public PanelEx()
         {
-            SetStyle(ControlStyles.SupportsTransparentBackColor | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint, true);
+            SetStyle(Markup.PaintStyles | ControlStyles.SupportsTransparentBackColor, true);
             base.BackColor = Color.Transparent;
             Style = new ItemStyle();
             StyleManager.Changed += StyleChanged;

@@ -102,7 +102,7 @@ namespace DevComponents.DotNetBar
             ForeColor = new ColorEx();
             BorderColor = new ColorEx();
             BorderWidth = 1;
-            BorderSide = eBorderSide.All;
+            BorderSide = eBorderSide.Top | eBorderSide.Left | eBorderSide.Right | eBorderSide.Bottom;
         }
 
         public StringAlignment Alignment { get; set; }

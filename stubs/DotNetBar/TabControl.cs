@@ -99,7 +99,7 @@ namespace DevComponents.DotNetBar
 
         public TabControl()
         {
-            SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint, true);
+            SetStyle(Markup.PaintStyles, true);
             Tabs = new TabsCollection(this);
             ColorScheme = new TabColorScheme();
             CloseButtonOnTabsVisible = true;

@@ -1,11 +1,14 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.Configuration;
+using System.Configuration.Internal;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
+using System.Web;
 using System.Windows.Forms;
 using AlletroServer;
 using Xunit;
@@ -15,6 +18,51 @@ namespace ALLETRO.Tests
     [CollectionDefinition("App")]
     public class AppCollection : ICollectionFixture<AppFixture>
     {
+    }
+
+    /// <summary>
+    /// The test process has no ALLETRO.exe.config of its own (and Mono's System.Web replaces the config
+    /// system once HttpUtility is used), so ConfigurationManager is given one appSettings collection
+    /// that tests can change; every other section comes from the config system it replaces.
+    /// </summary>
+    class TestConfigSystem : IInternalConfigSystem
+    {
+        public static readonly NameValueCollection AppSettings = new NameValueCollection();
+
+        readonly IInternalConfigSystem inner;
+
+        TestConfigSystem(IInternalConfigSystem inner)
+        {
+            this.inner = inner;
+        }
+
+        public static void Install()
+        {
+            // The first encoding call makes Mono's System.Web swap in its own config system; do it before.
+            HttpUtility.UrlEncode("a b");
+            FieldInfo field = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static)
+                ?? typeof(ConfigurationManager).GetField("s_configSystem", BindingFlags.NonPublic | BindingFlags.Static);
+            var current = (IInternalConfigSystem)field.GetValue(null);
+            if (!(current is TestConfigSystem))
+            {
+                field.SetValue(null, new TestConfigSystem(current));
+            }
+        }
+
+        public object GetSection(string configKey)
+        {
+            return configKey == "appSettings" ? AppSettings : inner.GetSection(configKey);
+        }
+
+        public void RefreshConfig(string sectionName)
+        {
+            inner.RefreshConfig(sectionName);
+        }
+
+        public bool SupportsUserConfig
+        {
+            get { return inner.SupportsUserConfig; }
+        }
     }
 
     /// <summary>
@@ -51,30 +99,22 @@ namespace ALLETRO.Tests
         }
 
         /// <summary>
-        /// Writes appSettings of this test process and makes ConfigurationManager read them again.
-        /// Config keeps its values until Config.ApplyNorm()/ApplySafe() runs.
+        /// Sets appSettings of this test process (null removes a key). Config keeps its values
+        /// until Config.ApplyNorm()/ApplySafe() runs.
         /// </summary>
         public static void SetAppSettings(IDictionary<string, string> values)
         {
-            var map = new ExeConfigurationFileMap { ExeConfigFilename = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile };
-            Configuration cfg = ConfigurationManager.OpenMappedExeConfiguration(map, ConfigurationUserLevel.None);
-            foreach (var kv in values)
+            lock (TestConfigSystem.AppSettings)
             {
-                cfg.AppSettings.Settings.Remove(kv.Key);
-                if (kv.Value != null)
+                TestConfigSystem.Install();
+                foreach (var kv in values)
                 {
-                    cfg.AppSettings.Settings.Add(kv.Key, kv.Value);
+                    TestConfigSystem.AppSettings.Remove(kv.Key);
+                    if (kv.Value != null)
+                    {
+                        TestConfigSystem.AppSettings[kv.Key] = kv.Value;
+                    }
                 }
-            }
-            cfg.Save(ConfigurationSaveMode.Modified);
-            ConfigurationManager.RefreshSection("appSettings");
-            // Mono caches the whole configuration and ignores RefreshSection: drop its copy.
-            FieldInfo sysField = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
-            object sys = sysField == null ? null : sysField.GetValue(null);
-            FieldInfo cfgField = sys == null ? null : sys.GetType().GetField("cfg", BindingFlags.NonPublic | BindingFlags.Instance);
-            if (cfgField != null)
-            {
-                cfgField.SetValue(sys, null);
             }
         }
 

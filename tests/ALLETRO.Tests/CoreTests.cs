@@ -112,7 +112,7 @@ namespace ALLETRO.Tests
         }
 
         [Fact]
-        public void StartAndLogout_EmptyTheLoginValuesTheyName()
+        public void StartClearsTheLoginValuesItNames()
         {
             string[] startNames = { "", "bind-dzsb", "bind-hnds", "bind-etax", "access", "dzswj-tmp-login", "u", "s" };
             foreach (string name in startNames.Concat(new[] { "up" }))
@@ -127,8 +127,11 @@ namespace ALLETRO.Tests
             }
             Assert.Equal("x-up", App.Get(ServerHost, "up"));
             Assert.Equal("", App.GetToken("core-u4", "2", "91000000", ""));
+        }
 
-            // Frm_Main.ClearSqliteLoginInfo, reached from the page's loc.Logout through App.Logout.
+        [Fact]
+        public void MainWindow_NavClickPostsLog_PageLogoutEmptiesSqliteLoginInfo()
+        {
             string[] logoutNames = { "bind-dzsb", "bind-hnds", "bind-etax", "access", "u", "s", "up" };
             foreach (string name in logoutNames.Concat(new[] { "dzswj-tmp-login" }))
             {
@@ -142,6 +145,16 @@ namespace ALLETRO.Tests
                 main.Show();
                 CefBrowser browser = All(main).OfType<CefBrowser>().First();
                 Assert.True(app.WaitUntil(() => At(browser, Config.SERVERURL + "index.html")));
+                AppFixture.Call(main, "Btn_Wybs_Click", null, EventArgs.Empty);
+                Assert.True(app.WaitUntil(() =>
+                {
+                    lock (app.Server.Logs)
+                    {
+                        return app.Server.Logs.Any(l => l.StartsWith("cspt ") && l.Contains("点击我的企业"));
+                    }
+                }));
+
+                // Frm_Main.ClearSqliteLoginInfo, reached from the page's loc.Logout through App.Logout.
                 browser.ExecuteJavascript("loc.Logout()");
                 Assert.True(app.WaitUntil(() => App.Get(ServerHost, "up") == ""));
                 foreach (string name in logoutNames)

@@ -74,7 +74,7 @@ namespace ALLETRO.Tests
         {
             var frm = new Frm_HSQJ(null);
             frm.Show();
-            Assert.True(app.WaitUntil(() => !frm.Browser.IsLoading && frm.Browser.Url != null && frm.Browser.Url.ToString().Contains("/hsqj/")));
+            Assert.True(app.WaitUntil(() => !frm.Browser.IsLoading && frm.Browser.Url != null && frm.Browser.Url.ToString().Contains("/hsqj/")), "url: " + frm.Browser.Url + " loading: " + frm.Browser.IsLoading);
             return frm;
         }
 
@@ -139,7 +139,7 @@ namespace ALLETRO.Tests
                 Page(frm.Browser, "znsb.hsqjStep1(" + Js(busy) + ",'1')");
                 using (new FileStream(busy, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
                 {
-                    Assert.Contains("占用", MessageBoxOf(() => Assert.Equal("{}", Page(frm.Browser, "znsb.hsqjKMExcelData()"))));
+                    Assert.Contains("占用", MessageBoxOf(() => Assert.Equal("{}", Page(frm.Browser, "znsb.hsqjKMExcelInfo()"))));
                 }
             }
             File.Delete(bad);

@@ -91,7 +91,7 @@ namespace ALLETRO.Tests
 
                 var nav = (ItemPanel)frm.Controls.Find("Item_Nav", true).Single();
                 var local = (ButtonItem)frm.GetType().GetField("buttonItem1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(frm);
-                var r = (Rectangle)typeof(BaseItem).GetProperty("Bounds", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(local);
+                var r = (Rectangle)local.GetType().GetProperty("Bounds", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(local);
                 var click = new MouseEventArgs(MouseButtons.Left, 1, r.X + r.Width / 2, r.Y + r.Height / 2, 0);
                 foreach (string name in new[] { "OnMouseMove", "OnMouseDown", "OnMouseUp" })
                 {

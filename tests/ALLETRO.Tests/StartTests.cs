@@ -43,7 +43,11 @@ namespace ALLETRO.Tests
             AppFixture.SetAppSettings(new Dictionary<string, string> { { "FileSavePath", dir } });
             try
             {
-                int requests = app.Server.RequestLog.Count;
+                int requests;
+                lock (app.Server.RequestLog)
+                {
+                    requests = app.Server.RequestLog.Count;
+                }
                 app.RunStartSteps();
 
                 string file = Path.Combine(dir, "must.dll");
@@ -57,7 +61,10 @@ namespace ALLETRO.Tests
                     Assert.True(HasColumn(conn, "app_token", "expired_time"));
                     Assert.True(HasColumn(conn, "app_store", "expired_time"));
                 }
-                Assert.Contains(app.Server.RequestLog.Skip(requests), r => r.StartsWith("POST /soa/oauth/token"));
+                lock (app.Server.RequestLog)
+                {
+                    Assert.Contains(app.Server.RequestLog.Skip(requests), r => r.StartsWith("POST /soa/oauth/token"));
+                }
                 Assert.NotEqual("", App.GetToken("", "0", "", ""));
                 Assert.False(string.IsNullOrEmpty(Vars.SessionId));
             }
@@ -65,6 +72,7 @@ namespace ALLETRO.Tests
             {
                 AppFixture.SetAppSettings(new Dictionary<string, string> { { "FileSavePath", app.DataDir } });
                 app.RunStartSteps();
+                Directory.Delete(dir, true);
             }
         }
     }

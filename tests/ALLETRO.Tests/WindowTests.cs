@@ -42,9 +42,10 @@ namespace ALLETRO.Tests
         }
 
         /// <summary>
-        /// Runs open (which shows a modal T), and closes that dialog from a timer once it shows.
+        /// Runs open (which shows a modal T, at once or through the message loop), and closes that
+        /// dialog from a timer once it shows and until holds.
         /// </summary>
-        static T CloseDialog<T>(Action open, Func<T, bool> until = null) where T : Form
+        T CloseDialog<T>(Action open, Func<T, bool> until = null) where T : Form
         {
             T found = null;
             DateTime end = DateTime.Now.AddSeconds(15);
@@ -58,9 +59,18 @@ namespace ALLETRO.Tests
                     timer.Stop();
                     f.Close();
                 }
+                else if (DateTime.Now > end)
+                {
+                    timer.Stop();
+                    foreach (Form m in Application.OpenForms.Cast<Form>().Where(m => m.Modal).ToList())
+                    {
+                        m.Close();
+                    }
+                }
             };
             timer.Start();
             open();
+            app.WaitUntil(() => found != null, 20000);
             timer.Dispose();
             return found;
         }
@@ -141,6 +151,8 @@ namespace ALLETRO.Tests
                 Assert.True(app.WaitUntil(() => (notice = OpenForm<Frm_Notice>()) != null, 15000));
                 string id = notice.Msg["id"].ToString();
                 Assert.Equal("n1", id);
+                Assert.Equal(Screen.PrimaryScreen.WorkingArea.Right, notice.Right);
+                Assert.Equal(Screen.PrimaryScreen.WorkingArea.Bottom, notice.Bottom);
 
                 All(notice).OfType<CefBrowser>().Single().ExecuteJavascript("loc.Readed()");
                 Assert.True(app.WaitUntil(() => !notice.Visible, 10000));

@@ -8,7 +8,7 @@ namespace ABC.Tools
     public delegate void OnUpdateChangeDelegate(int step, string msg);
 
     /// <summary>
-    /// 向服务器查询最新版本，比本程序新时启动升级程序。连续失败次数记在设置 update-fail 中。
+    /// 向服务器查询最新版本，比本程序新时启动升级程序。连续失败次数记在设置文件 app.json 的 update-fail 中（检查更新时数据库尚未就绪）。
     /// </summary>
     public class AutoUpdate
     {
@@ -66,12 +66,23 @@ namespace ABC.Tools
             }
         }
 
+        private static string SettingsFile
+        {
+            get { return System.IO.Path.Combine(ALLETRO.Domain.ABCHelperFacade.FileSavePath, "app.json"); }
+        }
+
+        private static JavaScriptObject ReadSettings()
+        {
+            string file = SettingsFile;
+            return System.IO.File.Exists(file) ? JSON.Parse<JavaScriptObject>(System.IO.File.ReadAllText(file)) : new JavaScriptObject();
+        }
+
         private static int GetFailCount()
         {
             try
             {
                 int count;
-                return int.TryParse(ALLETRO.App.Get("", "update-fail"), out count) ? count : 0;
+                return int.TryParse(Convert.ToString(ReadSettings()["update-fail"]), out count) ? count : 0;
             }
             catch (Exception ex)
             {
@@ -84,7 +95,9 @@ namespace ABC.Tools
         {
             try
             {
-                ALLETRO.App.Set("", "update-fail", count.ToString());
+                JavaScriptObject settings = ReadSettings();
+                settings["update-fail"] = count;
+                System.IO.File.WriteAllText(SettingsFile, JSON.ToJSON(settings));
             }
             catch (Exception ex)
             {

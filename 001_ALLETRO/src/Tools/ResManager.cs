@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Resources;
-using System.Windows.Forms;
 
 namespace ABC.Tools
 {
@@ -15,7 +14,7 @@ namespace ABC.Tools
 
         public static void Load()
         {
-            string dir = Path.Combine(Application.StartupPath, "res");
+            string dir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "res");
             if (!Directory.Exists(dir))
             {
                 return;
