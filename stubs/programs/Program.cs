@@ -1,4 +1,5 @@
-// Stand-in for the updater ALLETROUpdate.exe that AutoUpdate and the tray's 在线升级 start (update/ALLETROUpdate.exe):
+// Stand-in for the external programs the client starts, built twice: the maker's ABC4000 program that
+// loc.StartAbc4000 starts (abc4000/abc4000.exe) and the updater ALLETROUpdate.exe (update/):
 // prints the arguments it got and writes them to args.txt beside itself.
 using System;
 using System.IO;
