@@ -224,7 +224,7 @@ namespace AlletroServer
             else if (lower.EndsWith(".xls"))
             {
                 ctx.Response.AddHeader("Content-Disposition", "attachment; filename=" + Path.GetFileName(path));
-                Send(ctx, 200, "application/vnd.ms-excel", Xls(path));
+                Send(ctx, 200, "application/vnd.ms-excel", Xls(path, ctx.Request.Headers["Cookie"]));
             }
             else
             {
@@ -251,6 +251,10 @@ namespace AlletroServer
             {
                 string p = query["p"];
                 string text = p == null ? "" : "p=" + (Decrypt(p, (string)data["desKey"]) ?? Decrypt(p, (string)data["zxzfDesKey"]) ?? "?");
+                if (path.EndsWith(".action"))
+                {
+                    ctx.Response.AddHeader("Set-Cookie", "JSESSIONID=" + Guid.NewGuid().ToString("N") + "; Path=/");
+                }
                 Send(ctx, 200, "text/html", Page(path, text));
             }
             else
@@ -411,12 +415,14 @@ namespace AlletroServer
             return new JObject { ["code"] = "00", ["data"] = new JArray(rows) };
         }
 
-        private static byte[] Xls(string path)
+        /// <summary>A one-sheet workbook: the file name, the time and the Cookie header of the request.</summary>
+        private static byte[] Xls(string path, string cookie)
         {
             var workbook = new HSSFWorkbook();
             var sheet = workbook.CreateSheet("Sheet1");
             sheet.CreateRow(0).CreateCell(0).SetCellValue(Path.GetFileNameWithoutExtension(path));
             sheet.CreateRow(1).CreateCell(0).SetCellValue(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+            sheet.CreateRow(2).CreateCell(0).SetCellValue(cookie ?? "");
             using (var ms = new MemoryStream())
             {
                 workbook.Write(ms);

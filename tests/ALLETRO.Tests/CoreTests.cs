@@ -143,7 +143,7 @@ namespace ALLETRO.Tests
             try
             {
                 main.Show();
-                CefBrowser browser = All(main).OfType<CefBrowser>().First();
+                CefBrowser browser = AppFixture.All(main).OfType<CefBrowser>().First();
                 Assert.True(app.WaitUntil(() => At(browser, Config.SERVERURL + "index.html")));
                 AppFixture.Call(main, "Btn_Wybs_Click", null, EventArgs.Empty);
                 Assert.True(app.WaitUntil(() =>
@@ -169,18 +169,6 @@ namespace ALLETRO.Tests
                 App.Main = null;
                 main.timer.Stop();
                 main.Dispose();
-            }
-        }
-
-        static IEnumerable<Control> All(Control parent)
-        {
-            foreach (Control c in parent.Controls)
-            {
-                yield return c;
-                foreach (Control d in All(c))
-                {
-                    yield return d;
-                }
             }
         }
 

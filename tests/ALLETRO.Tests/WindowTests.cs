@@ -19,18 +19,6 @@ namespace ALLETRO.Tests
             this.app = app;
         }
 
-        static IEnumerable<Control> All(Control parent)
-        {
-            foreach (Control c in parent.Controls)
-            {
-                yield return c;
-                foreach (Control d in All(c))
-                {
-                    yield return d;
-                }
-            }
-        }
-
         static T Find<T>(Control parent, string name) where T : Control
         {
             return (T)parent.Controls.Find(name, true).Single();
@@ -120,7 +108,7 @@ namespace ALLETRO.Tests
                 Assert.True(app.WaitUntil(() =>
                 {
                     Frm_CefTabs tabs = OpenForm<Frm_CefTabs>();
-                    tab = tabs == null ? null : All(tabs).OfType<CefBrowser>().FirstOrDefault(b => b.ParentBrowser == page.Browser);
+                    tab = tabs == null ? null : AppFixture.All(tabs).OfType<CefBrowser>().FirstOrDefault(b => b.ParentBrowser == page.Browser);
                     return tab != null && tab.Url != null && tab.Url.ToString() == target;
                 }, 10000));
             }
@@ -141,7 +129,7 @@ namespace ALLETRO.Tests
             try
             {
                 main.Show();
-                CefBrowser browser = All(main).OfType<CefBrowser>().Single();
+                CefBrowser browser = AppFixture.All(main).OfType<CefBrowser>().Single();
                 Assert.True(app.WaitUntil(() => !browser.IsLoading && browser.Url != null, 10000));
                 // The login page logs the seed user in; the notice timer then fetches within seconds.
                 Assert.NotNull(CloseDialog<Frm_Login>(() => browser.ExecuteJavascript("loc.Login()"), f => main.IsLogin()));
@@ -154,7 +142,7 @@ namespace ALLETRO.Tests
                 Assert.Equal(Screen.PrimaryScreen.WorkingArea.Right, notice.Right);
                 Assert.Equal(Screen.PrimaryScreen.WorkingArea.Bottom, notice.Bottom);
 
-                All(notice).OfType<CefBrowser>().Single().ExecuteJavascript("loc.Readed()");
+                AppFixture.All(notice).OfType<CefBrowser>().Single().ExecuteJavascript("loc.Readed()");
                 Assert.True(app.WaitUntil(() => !notice.Visible, 10000));
                 Assert.True(app.WaitUntil(() => app.Server.RequestLog.Any(l => l.StartsWith("POST /sns/notice/read")), 5000));
                 Assert.DoesNotContain("\"" + id + "\"", new WebClient { Encoding = System.Text.Encoding.UTF8 }
