@@ -107,10 +107,6 @@ namespace Chromium
 
     public class CfxClient { }
 
-    public class CfxCompletionCallback { }
-
-    public class CfxDeleteCookiesCallback { }
-
     public class CfxStringVisitor
     {
         public event EventHandler<CfxStringVisitorVisitEventArgs> Visit;
@@ -153,12 +149,12 @@ namespace Chromium
         static readonly CfxCookieManager global = new CfxCookieManager();
         readonly List<CfxCookie> cookies = new List<CfxCookie>();
 
-        public static CfxCookieManager GetGlobalManager(CfxCompletionCallback callback)
+        public static CfxCookieManager GetGlobalManager(object callback)
         {
             return global;
         }
 
-        public void DeleteCookies(string url, string cookieName, CfxDeleteCookiesCallback callback)
+        public void DeleteCookies(string url, string cookieName, object callback)
         {
             lock (cookies)
             {

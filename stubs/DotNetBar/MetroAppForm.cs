@@ -8,16 +8,7 @@ namespace DevComponents.DotNetBar.Metro
     {
         public Thickness(double left, double top, double right, double bottom)
         {
-            Left = left;
-            Top = top;
-            Right = right;
-            Bottom = bottom;
         }
-
-        public double Left { get; }
-        public double Top { get; }
-        public double Right { get; }
-        public double Bottom { get; }
     }
 
     public class MetroAppForm : Form
@@ -25,7 +16,6 @@ namespace DevComponents.DotNetBar.Metro
         public MetroAppForm()
         {
             FormBorderStyle = FormBorderStyle.None;
-            Sizable = true;
         }
 
         public Thickness BorderThickness { get; set; }
