@@ -1,5 +1,5 @@
 // Stand-in for the portal's servers: an HttpListener serving the pages folder and the API that the
-// client's classes call (protocol in /tmp/dev/protocol.md, README). All answers come from the seed
+// client's classes call (the API is listed in README). All answers come from the seed
 // data file and the state kept here: issued and revoked tokens, notices read, logs received.
 using System;
 using System.Collections.Generic;
