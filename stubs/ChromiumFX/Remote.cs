@@ -64,6 +64,10 @@ namespace Chromium.Remote
         /// <summary>The element's outer HTML in the frame's source, or null.</summary>
         public CfrDomNode GetElementById(string id)
         {
+            if (string.IsNullOrEmpty(id))
+            {
+                return null;
+            }
             var start = Regex.Match(source, @"<([a-zA-Z][\w-]*)[^>]*\bid\s*=\s*[""']?" + Regex.Escape(id) + @"[""'\s/>]", RegexOptions.IgnoreCase);
             if (!start.Success)
             {

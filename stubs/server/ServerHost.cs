@@ -240,7 +240,17 @@ namespace AlletroServer
                 string ext = Path.GetExtension(file).ToLowerInvariant();
                 if (ext == ".html")
                 {
-                    Send(ctx, 200, "text/html", Regex.Replace(File.ReadAllText(file, Encoding.UTF8), @"\{\{token:(\w+)\}\}", m => IssueUserToken(m.Groups[1].Value)));
+                    // One issued token per user and render: every {{token:UID}} of one page is the same token.
+                    var issued = new Dictionary<string, string>();
+                    Send(ctx, 200, "text/html", Regex.Replace(File.ReadAllText(file, Encoding.UTF8), @"\{\{token:(\w+)\}\}", m =>
+                    {
+                        string uid = m.Groups[1].Value;
+                        if (!issued.ContainsKey(uid))
+                        {
+                            issued[uid] = IssueUserToken(uid);
+                        }
+                        return issued[uid];
+                    }));
                 }
                 else
                 {

@@ -35,7 +35,7 @@ namespace ALLETRO.Tests
         }
 
         /// <summary>A left click at p, as the control receives it from the window system.</summary>
-        static void Click(Control c, Point p)
+        internal static void Click(Control c, Point p)
         {
             var args = new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0);
             foreach (string name in new[] { "OnMouseMove", "OnMouseDown", "OnMouseUp" })
@@ -49,12 +49,12 @@ namespace ALLETRO.Tests
             typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
         }
 
-        static Rectangle Bounds(BaseItem item)
+        internal static Rectangle Bounds(BaseItem item)
         {
             return (Rectangle)item.GetType().GetProperty("Bounds", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(item);
         }
 
-        static Point Center(Rectangle r)
+        internal static Point Center(Rectangle r)
         {
             return new Point(r.X + r.Width / 2, r.Y + r.Height / 2);
         }

@@ -65,11 +65,17 @@ namespace ALLETRO.Tests
                 Assert.DoesNotContain("不打印", html);
                 Assert.Contains("href=\"" + css + "\"", html);
 
+                // An empty id finds no element, so nothing is printed for it; a real id still prints its report.
+                cef.ExecuteJavascript("external.PrintView('','" + css + "')");
+                cef.ExecuteJavascript("external.PrintView('lrb','" + css + "')");
+                Assert.True(app.WaitUntil(() => File.Exists(Path.Combine(ABCHelperFacade.FileSavePath, "print", "lrb.html"))));
+                Assert.False(File.Exists(Path.Combine(ABCHelperFacade.FileSavePath, "print", ".html")));
+
                 cef.ExecuteJavascript("external.SavePDF('zcfzb|lrb','" + css + "','" + Nsrsbh + "')");
                 string saved = Path.Combine(ABCHelperFacade.FileSavePath, Nsrsbh + "_fxsm.html");
                 Assert.True(app.WaitUntil(() => File.Exists(saved)));
                 Assert.Contains("<p>营业收入 900.00</p>", File.ReadAllText(saved));
-                Assert.True(app.WaitUntil(() => Application.OpenForms.Cast<Form>().Count(f => f.Text == "打印" || f.Text == "保存PDF") == 2));
+                Assert.True(app.WaitUntil(() => Application.OpenForms.Cast<Form>().Count(f => f.Text == "打印" || f.Text == "保存PDF") == 3));
                 CloseSavedNotices();
             }
         }

@@ -2,9 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
+using System.Reflection;
 using System.Windows.Forms;
 using ALLETRO.Controls;
 using ALLETRO.Domain;
+using DevComponents.DotNetBar;
 using Xunit;
 
 namespace ALLETRO.Tests
@@ -31,9 +33,9 @@ namespace ALLETRO.Tests
 
         /// <summary>
         /// Runs open (which shows a modal T, at once or through the message loop), and closes that
-        /// dialog from a timer once it shows and until holds.
+        /// dialog from a timer once it shows.
         /// </summary>
-        T CloseDialog<T>(Action open, Func<T, bool> until = null) where T : Form
+        T CloseDialog<T>(Action open) where T : Form
         {
             T found = null;
             DateTime end = DateTime.Now.AddSeconds(15);
@@ -41,7 +43,7 @@ namespace ALLETRO.Tests
             timer.Tick += (s, e) =>
             {
                 T f = OpenForm<T>();
-                if (f != null && (until == null || until(f) || DateTime.Now > end))
+                if (f != null)
                 {
                     found = f;
                     timer.Stop();
@@ -123,7 +125,7 @@ namespace ALLETRO.Tests
         }
 
         [Fact]
-        public void GetNotice_ShowsServerNotice_ReadedMarksItRead()
+        public void MemberButtonLogsIn_LoadsMemberPage_ShowsNotice_ReadedMarksItRead()
         {
             Frm_Main main = new Frm_Main();
             try
@@ -131,9 +133,31 @@ namespace ALLETRO.Tests
                 main.Show();
                 CefBrowser browser = AppFixture.All(main).OfType<CefBrowser>().Single();
                 Assert.True(app.WaitUntil(() => !browser.IsLoading && browser.Url != null, 10000));
-                // The login page logs the seed user in; the notice timer then fetches within seconds.
-                Assert.NotNull(CloseDialog<Frm_Login>(() => browser.ExecuteJavascript("loc.Login()"), f => main.IsLogin()));
+                // 会员 while logged out: the login page stores the seed user's token and closes its dialog, and the
+                // member page then loads through the cswdz jump; the notice timer fetches within seconds.
+                Frm_Login login = null;
+                bool stuck = false;
+                DateTime end = DateTime.Now.AddSeconds(15);
+                using (Timer watch = new Timer { Interval = 50 })
+                {
+                    watch.Tick += (s, e) =>
+                    {
+                        login = login ?? OpenForm<Frm_Login>();
+                        if (login != null && login.Visible && DateTime.Now > end)
+                        {
+                            stuck = true;
+                            login.Close();
+                        }
+                    };
+                    watch.Start();
+                    ButtonItem wshy = (ButtonItem)typeof(Frm_Main).GetField("Btn_Wshy", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
+                    FormsUiTests.Click(Find<ItemPanel>(main, "Item_Nav"), FormsUiTests.Center(FormsUiTests.Bounds(wshy)));
+                    Assert.True(app.WaitUntil(() => browser.Url != null && browser.Url.ToString() == Config.UCURL + "member/external_member_index.html", 20000));
+                }
+                Assert.NotNull(login);
+                Assert.False(stuck);
                 Assert.True(main.IsLogin());
+                Assert.Contains(app.Server.RequestLog, l => l.StartsWith("GET /uc/jump.html"));
 
                 Frm_Notice notice = null;
                 Assert.True(app.WaitUntil(() => (notice = OpenForm<Frm_Notice>()) != null, 15000));
