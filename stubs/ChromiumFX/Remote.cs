@@ -117,13 +117,26 @@ namespace Chromium.Remote.Event
     public class CfrV8HandlerExecuteEventArgs : EventArgs
     {
         internal CfrV8Value ReturnValue;
+        internal bool Ended;
+        readonly CfrV8Value[] arguments;
 
         internal CfrV8HandlerExecuteEventArgs(CfrV8Value[] arguments)
         {
-            Arguments = arguments;
+            this.arguments = arguments;
         }
 
-        public CfrV8Value[] Arguments { get; private set; }
+        /// <summary>Remote values: like the render process's, readable only while the call runs.</summary>
+        public CfrV8Value[] Arguments
+        {
+            get
+            {
+                if (Ended)
+                {
+                    throw new InvalidOperationException("The V8 call has returned; its arguments are gone.");
+                }
+                return arguments;
+            }
+        }
 
         public void SetReturnValue(CfrV8Value returnValue)
         {
@@ -206,6 +219,7 @@ namespace Chromium.WebBrowser
         {
             var e = new CfrV8HandlerExecuteEventArgs(args);
             Execute?.Invoke(this, e);
+            e.Ended = true;
             return e.ReturnValue ?? new CfrV8Value(null);
         }
     }

@@ -59,7 +59,7 @@ namespace ALLETRO.Tests
         [Fact]
         public void PageStoreAndTokens_ExpireByTheGivenTime()
         {
-            string uid = Vars.UID, userToken = Vars.UserToken;
+            string uid = Vars.UID, userToken = Vars.UserToken, tdpsToken = Vars.TdpsToken;
             using (var host = new Form())
             {
                 try
@@ -78,6 +78,11 @@ namespace ALLETRO.Tests
                     Assert.Equal("", Eval(cef, "loc.GetUserToken('core-u2')"));
                     Assert.Equal("tok-old", App.GetToken("core-u2", "1", "", ""));
 
+                    // The dzsj token takes the same argument order as the other token setters.
+                    Eval(cef, "loc.SetDzsjToken('core-u5', '91000005', 'dzsj-live', '" + Future + "')");
+                    Assert.Equal("dzsj-live", Eval(cef, "loc.GetDzsjToken('core-u5', '91000005')"));
+                    Assert.Equal("dzsj-live", Vars.TdpsToken);
+
                     // The start clears expired store rows and every token.
                     Frm_Load.ClearUserLoginInfo();
                     Assert.Equal("", App.Get("127.0.0.1", "core-old"));
@@ -88,6 +93,7 @@ namespace ALLETRO.Tests
                 {
                     Vars.UID = uid;
                     Vars.UserToken = userToken;
+                    Vars.TdpsToken = tdpsToken;
                 }
             }
         }
@@ -108,6 +114,10 @@ namespace ALLETRO.Tests
                 Assert.Equal("", Eval(foreign, "loc.GetUserToken('core-u3')"));
                 Eval(foreign, "loc.Set('core-foreign', 'x', '" + Future + "')");
                 Assert.Equal("", App.Get("localhost", "core-foreign"));
+                var accessToken = Vars.AccessToken;
+                Assert.NotNull(accessToken);
+                Eval(foreign, "loc.SetAccessToken('')");
+                Assert.Same(accessToken, Vars.AccessToken);
             }
         }
 
@@ -196,6 +206,20 @@ namespace ALLETRO.Tests
                         opened.Dispose();
                     }
                 }
+            }
+        }
+
+        [Fact]
+        public void PageExeJS_HandsTheValueToTheCallbackAsText()
+        {
+            using (var host = new Form())
+            {
+                var cef = Open(host, app.BaseUrl + "server/tax.html");
+                string got = null;
+                cef.GlobalObject.AddFunction("exeDone").Execute += (s, e) => got = e.Arguments[0].StringValue;
+                cef.ExecuteJavascript(@"loc.ExeJS(""'say \""hi\""\\nok'"", 'exeDone')");
+                Assert.True(app.WaitUntil(() => got != null));
+                Assert.Equal("say \"hi\"\nok", got);
             }
         }
 

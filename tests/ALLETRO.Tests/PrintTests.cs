@@ -44,7 +44,7 @@ namespace ALLETRO.Tests
             Directory.CreateDirectory(pages);
             File.WriteAllText(Path.Combine(pages, "report.html"),
                 "<html><body>\n<div id=\"zcfzb\" class=\"report\">\n<table><tr><td>货币资金</td><td>260.25</td></tr></table>\n</div>\n" +
-                "<div id=\"lrb\">\n<p>营业收入 900.00</p>\n</div>\n<div id=\"other\">\n<p>不打印</p>\n</div>\n</body></html>", Encoding.UTF8);
+                "<div id=\"lrb\"><p>营业收入 900.00</p>\n</div>\n<div id=\"other\">\n<p>不打印</p>\n</div>\n</body></html>", Encoding.UTF8);
             File.WriteAllText(Path.Combine(pages, "index.html"),
                 "<html><head><title>报表</title></head><body><iframe name=\"layui-layer-iframe2\" src=\"" + app.BaseUrl + "printtest/report.html\"></iframe></body></html>", Encoding.UTF8);
             string css = app.BaseUrl + "printtest/print.css";

@@ -171,7 +171,7 @@ namespace ALLETRO.Controls
             {
                 dir = Win32.HTBOTTOMRIGHT;
             }
-            else if (this.DragRight && this.DragRight && x > this.Width - b & y > 0 && y < b)
+            else if (this.DragTop && this.DragRight && x > this.Width - b & y > 0 && y < b)
             {
                 dir = Win32.HTTOPRIGHT;
             }
@@ -211,12 +211,14 @@ namespace ALLETRO.Controls
         void DragHandler_OnDraggableRegionsChanged(object sender, CfxOnDraggableRegionsChangedEventArgs args)
         {
             var aa = args.Regions;
+            // 每次回调给出全部区域，先清掉上一页的区域
+            this.DraggableRegion = null;
             foreach (var r in aa)
             {
                 var rect = new Rectangle(r.Bounds.X, r.Bounds.Y, r.Bounds.Width, r.Bounds.Height);
                 if (this.DraggableRegion == null)
                 {
-                    this.DraggableRegion = new Region(rect);
+                    this.DraggableRegion = new Region(r.Draggable ? rect : Rectangle.Empty);
                 }
                 else
                 {
@@ -536,14 +538,14 @@ namespace ALLETRO.Controls
                 var b = sender as JSFunction;
                 if (App.IsMyDomains(b.Browser.Url.ToString()))
                 {
-                    App.SetToken(App.GetCefArg(e, 0), "4", App.GetCefArg(e, 1), App.GetCefArg(e, 2), (Funs.GetTime1970(App.GetCefArg(e, 3))).ToString());
+                    App.SetToken(App.GetCefArg(e, 0), "4", App.GetCefArg(e, 2), App.GetCefArg(e, 1), (Funs.GetTime1970(App.GetCefArg(e, 3))).ToString());
                     Vars.UID = App.GetCefArg(e, 0);
                     Vars.TdpsToken = App.GetCefArg(e, 2);
                 }
             }
-            catch
+            catch (Exception ex)
             {
-
+                Log.Write(ex);
             }
         }
 
@@ -575,9 +577,9 @@ namespace ALLETRO.Controls
                     Vars.TdpsToken = App.GetCefArg(e, 2);
                 }
             }
-            catch
+            catch (Exception ex)
             {
-
+                Log.Write(ex);
             }
         }
 
@@ -933,7 +935,7 @@ namespace ALLETRO.Controls
                         CfrDomNode div = a.GetElementById(divId);
                         if (div != null)
                         {
-                            var reg = new System.Text.RegularExpressions.Regex(@"<div.+>", System.Text.RegularExpressions.RegexOptions.Multiline);
+                            var reg = new System.Text.RegularExpressions.Regex(@"<div[^>]*>", System.Text.RegularExpressions.RegexOptions.Multiline);
                             var content2 = div.AsMarkup;
                             reports[divId] = "<div>" + reg.Replace(content2, "", 1);
                         }
@@ -983,7 +985,7 @@ namespace ALLETRO.Controls
                             CfrDomNode div = a.GetElementById(divId);
                             if (div != null)
                             {
-                                var reg = new System.Text.RegularExpressions.Regex(@"<div.+>", System.Text.RegularExpressions.RegexOptions.Multiline);
+                                var reg = new System.Text.RegularExpressions.Regex(@"<div[^>]*>", System.Text.RegularExpressions.RegexOptions.Multiline);
                                 var content2 = div.AsMarkup;
                                 reports[divId] = "<div>" + reg.Replace(content2, "", 1);
                             }
@@ -1063,6 +1065,11 @@ namespace ALLETRO.Controls
         {
             try
             {
+                var b = sender as JSFunction;
+                if (!App.IsMyDomains(b.Browser.Url.ToString()))
+                {
+                    return;
+                }
                 var value = App.GetCefArg(e, 0);
                 if (value == "")
                 {
@@ -1326,8 +1333,11 @@ namespace ALLETRO.Controls
                 this.EvaluateJavascript(e.Arguments[0].StringValue,
                     (s, ex) =>
                     {
-                        var v = s.StringValue;
-                        ExecuteJavascript(back + "(\"" + s.StringValue + "\")");
+                        if (s != null)
+                        {
+                            var v = s.StringValue;
+                            ExecuteJavascript(back + "(\"" + HttpUtility.JavaScriptStringEncode(v) + "\")");
+                        }
                     });
             }
         }
@@ -1357,7 +1367,7 @@ namespace ALLETRO.Controls
                            if (!string.IsNullOrEmpty(back))
                            {
                                var v = s.StringValue;
-                               ExecuteJavascript(back + "('" + v + "')");
+                               ExecuteJavascript(back + "('" + HttpUtility.JavaScriptStringEncode(v) + "')");
                            }
                        }
                    });
@@ -1436,22 +1446,22 @@ namespace ALLETRO.Controls
         public void Cef_OpenCefWindow(object sender, CfrV8HandlerExecuteEventArgs e)
         {
 
+            // 参数只在回调期间有效，先取出再交给界面线程
+            var args = Enumerable.Range(0, 11).Select(i => App.GetCefArg(e, i)).ToArray();
             UIHelper.SafeBeginInvoke(this, () =>
             {
-                this.OpenCefWindow(App.GetCefArg(e, 0), App.GetCefArg(e, 1), App.GetCefArg(e, 2),
-                    App.GetCefArg(e, 3), App.GetCefArg(e, 4), App.GetCefArg(e, 5),
-                    App.GetCefArg(e, 6), App.GetCefArg(e, 7), App.GetCefArg(e, 8), App.GetCefArg(e, 9), App.GetCefArg(e, 10));
+                this.OpenCefWindow(args[0], args[1], args[2], args[3], args[4], args[5], args[6], args[7], args[8], args[9], args[10]);
             });
 
         }
 
         public void Cef_OpenIEWindow(object sender, CfrV8HandlerExecuteEventArgs e)
         {
+            // 参数只在回调期间有效，先取出再交给界面线程
+            var args = Enumerable.Range(0, 11).Select(i => App.GetCefArg(e, i)).ToArray();
             UIHelper.SafeBeginInvoke(this, () =>
             {
-                this.OpenIEWindow(App.GetCefArg(e, 0), App.GetCefArg(e, 1), App.GetCefArg(e, 2),
-                    App.GetCefArg(e, 3), App.GetCefArg(e, 4), App.GetCefArg(e, 5),
-                    App.GetCefArg(e, 6), App.GetCefArg(e, 7), App.GetCefArg(e, 8), App.GetCefArg(e, 9), App.GetCefArg(e, 10));
+                this.OpenIEWindow(args[0], args[1], args[2], args[3], args[4], args[5], args[6], args[7], args[8], args[9], args[10]);
             });
 
         }
