@@ -266,16 +266,17 @@ namespace ALLETRO
                     i++;
                 }
             }
-            // Closing the last visible tab closes the whole window; the steps below still run on
-            // the now-closing form.
+            // Closing the last visible tab closes the whole window.
             if (i <= 1)
             {
                 this.Close();
+                return;
             }
-            TabItem tabItem = Tab_Browsers.SelectedTab;
-            if (Tab_Browsers.SelectedTab.AttachedControl.Controls.Count > 0)
+            // The sender is the tab whose close button was clicked, which need not be the selected one.
+            TabItem tabItem = (TabItem)sender;
+            if (tabItem.AttachedControl.Controls.Count > 0)
             {
-                ((Tab_Browsers.SelectedTab.AttachedControl.Controls[0] as CefBrowser)).LoadUrl("about:blank");
+                ((tabItem.AttachedControl.Controls[0] as CefBrowser)).LoadUrl("about:blank");
             }
             tabItem.Visible = false;
             // Cancelling keeps the tab item and its browser in the strip; AutoCloseTabs would

@@ -257,7 +257,7 @@ namespace ALLETRO
                 string key = new Uri(this.Browser.Browser.MainFrame.Url).DnsSafeHost;
 
                 App.Set(key, "u", jsr, "");
-                this.Cef_OnLogined(json);
+                UIHelper.SafeInvoke<object>(this, this.Cef_OnLogined, json);
             }
             catch (Exception ex)
             {
@@ -637,8 +637,7 @@ namespace ALLETRO
                     // nickname label sizes itself to the name.
                     Btn_Logout.Left = Lab_Nick.Left + Lab_Nick.Width + 10;
 
-                    if (ui["userPicturePath"] != null &&
-                        ui["userPicturePath"].ToString() != "")
+                    if (GetStringValue(ui, "userPicturePath") != "")
                     {
                         string userPicturePath = GetStringValue(ui, "userPicturePath");
                         // Relative picture paths are prefixed with Config.IMGURL; paths starting
@@ -687,7 +686,10 @@ namespace ALLETRO
                         if (responseStream != null
                             && !res.ContentType.Contains("html"))
                         {
-                            img = Image.FromStream(responseStream);
+                            // The image needs its stream for as long as it lives; the response stream closes with the response.
+                            var imageData = new MemoryStream();
+                            responseStream.CopyTo(imageData);
+                            img = Image.FromStream(imageData);
                         }
                     }
                     if (img != null)

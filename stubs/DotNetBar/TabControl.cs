@@ -254,10 +254,14 @@ namespace DevComponents.DotNetBar
             {
                 return;
             }
-            SelectedTab = tab;
+            // A click on a tab's close button closes that tab without selecting it first.
             if (CloseButtonOnTabsVisible && CloseBox(tab).Contains(e.Location))
             {
                 CloseTab(tab);
+            }
+            else
+            {
+                SelectedTab = tab;
             }
         }
 

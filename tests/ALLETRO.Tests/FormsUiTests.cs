@@ -121,6 +121,13 @@ namespace ALLETRO.Tests
                 Assert.True(second.Visible);
                 Assert.Same(second, strip.SelectedTab);
                 Assert.Equal(2, strip.Tabs.Count());
+
+                // The close button of a tab that is not selected hides that tab, not the selected one.
+                b = Bounds(first);
+                Click(strip, new Point(b.Right - 11, b.Top + b.Height / 2));
+                Assert.False(first.Visible);
+                Assert.True(second.Visible);
+                Assert.Same(second, strip.SelectedTab);
             }
             finally
             {

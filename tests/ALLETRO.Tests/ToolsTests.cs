@@ -7,6 +7,7 @@ using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Threading;
+using System.Windows.Forms;
 using ALLETRO.Controls;
 using ALLETRO.Domain;
 using Chromium.Remote;
@@ -80,6 +81,8 @@ namespace ALLETRO.Tests
         {
             try
             {
+                // The page calls from the browser's thread; the header may only be changed on the window's own.
+                Control.CheckForIllegalCrossThreadCalls = true;
                 Eval("loc.SetUserInfo('u1', '{\"ut\":\"tok-1\",\"ui\":{\"id\":\"u1\",\"nickname\":\"小艾\",\"vipLevel\":3,\"vipLevelName\":\"金牌\",\"level\":2,\"levelName\":\"会员\"}}')");
                 Assert.Equal("u1", Vars.UID);
                 Assert.Equal("tok-1", Vars.UserToken);
@@ -89,6 +92,7 @@ namespace ALLETRO.Tests
             }
             finally
             {
+                Control.CheckForIllegalCrossThreadCalls = false;
                 Frm_Load.ClearUserLoginInfo();
                 Vars.UID = "";
                 Vars.UserToken = "";
