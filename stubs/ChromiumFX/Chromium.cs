@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
+using System.Threading;
 using Chromium.Event;
 using Chromium.WebBrowser;
 
@@ -121,9 +122,9 @@ namespace Chromium
     {
         public event CfxCookieVisitorVisitEventHandler Visit;
 
-        internal bool Raise(CfxCookie c)
+        internal bool Raise(CfxCookie c, int count, int total)
         {
-            var e = new CfxCookieVisitorVisitEventArgs { Cookie = c, Continue = true };
+            var e = new CfxCookieVisitorVisitEventArgs { Cookie = c, Count = count, Total = total, Continue = true };
             Visit?.Invoke(this, e);
             return e.Continue;
         }
@@ -163,15 +164,28 @@ namespace Chromium
             }
         }
 
+        /// <summary>Like the browser's IO thread: the visitor is called later, on another thread, once a cookie; never when there is none.</summary>
         public void VisitUrlCookies(string url, bool includeHttpOnly, CfxCookieVisitor visitor)
         {
-            foreach (var c in For(new Uri(url)))
+            var u = new Uri(url);
+            ThreadPool.QueueUserWorkItem(_ =>
             {
-                if (!visitor.Raise(c))
+                try
                 {
-                    break;
+                    var found = For(u);
+                    for (int i = 0; i < found.Count; i++)
+                    {
+                        if (!visitor.Raise(found[i], i, found.Count))
+                        {
+                            break;
+                        }
+                    }
                 }
-            }
+                catch (Exception ex)
+                {
+                    Console.WriteLine("[cef] " + ex);
+                }
+            });
         }
 
         internal List<CfxCookie> For(Uri u)
@@ -581,6 +595,8 @@ namespace Chromium.Event
     {
         internal bool Continue;
         public CfxCookie Cookie { get; internal set; }
+        public int Count { get; internal set; }
+        public int Total { get; internal set; }
 
         public void SetReturnValue(bool returnValue)
         {

@@ -131,7 +131,7 @@ namespace ALLETRO.Tests
         }
 
         [Fact]
-        public void HgwspzTemplateDownload_SavesTheServersXlsWithTheBrowsersCookies()
+        public void HgwspzDownload_FailureSaysSo_TemplateSavedWithTheBrowsersCookies()
         {
             string file = Path.Combine(app.DataDir, "hgwspz-" + Guid.NewGuid().ToString("N") + ".xls");
             using (var win = new Frm_Hgwspz())
@@ -140,13 +140,18 @@ namespace ALLETRO.Tests
                 CefBrowser cef = AppFixture.All(win).OfType<CefBrowser>().Single();
                 Assert.True(app.WaitUntil(() => At(cef, Config.HGPZCJURL + "gdzc/zxbb/common/login/login1.action")));
                 var cookies = new List<string>();
+                bool visited = false;
                 var visitor = new CfxCookieVisitor();
-                visitor.Visit += (s, e) => cookies.Add(e.Cookie.Name + "=" + e.Cookie.Value);
+                visitor.Visit += (s, e) =>
+                {
+                    cookies.Add(e.Cookie.Name + "=" + e.Cookie.Value);
+                    visited = e.Count == e.Total - 1;
+                };
                 CfxCookieManager.GetGlobalManager(null).VisitUrlCookies(Config.AYSURL, true, visitor);
-                Assert.NotEmpty(cookies);
+                Assert.True(app.WaitUntil(() => visited));
 
                 string message = null;
-                WithDialogs(() => cef.ExecuteJavascript("external.DownLoad('')"), f =>
+                Func<Form, bool> saveAndReadMessage = f =>
                 {
                     var dialog = f.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f) as SaveFileDialog;
                     if (dialog != null)
@@ -161,8 +166,12 @@ namespace ALLETRO.Tests
                         return true;
                     }
                     return false;
-                }, () => message != null);
+                };
+                WithDialogs(() => cef.ExecuteJavascript("external.DownLoad('" + app.BaseUrl + "gdzc/missing.txt')"), saveAndReadMessage, () => message != null);
+                Assert.Equal("下载失败！", message);
 
+                message = null;
+                WithDialogs(() => cef.ExecuteJavascript("external.DownLoad('')"), saveAndReadMessage, () => message != null);
                 Assert.Equal("下载成功！", message);
                 using (var fs = File.OpenRead(file))
                 {

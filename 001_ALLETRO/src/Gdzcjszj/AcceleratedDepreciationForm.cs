@@ -126,6 +126,7 @@ namespace ALLETRO.Gdzcjszj
             catch (Exception ex)
             {
                 Log.Write(ex);
+                Msg.Error("下载失败！");
             }
             return "";
         }
@@ -135,11 +136,21 @@ namespace ALLETRO.Gdzcjszj
             try
             {
                 cookies.Clear();
+                var visited = new System.Threading.ManualResetEvent(false);
                 CfxCookieVisitor cv = new CfxCookieVisitor();
                 cv.Visit += new CfxCookieVisitorVisitEventHandler(Vist_Visit);
+                cv.Visit += (sender, args) =>
+                {
+                    if (args.Count == args.Total - 1)
+                    {
+                        visited.Set();
+                    }
+                };
                 CfxCookieManager.GetGlobalManager(null).VisitUrlCookies(URL, true, cv);
 
-                Application.DoEvents();//确保能拿到cookie。
+                Application.DoEvents();
+                // cookie在浏览器线程上异步取出，等最后一个；没有cookie时不会回调，最多等1秒。
+                visited.WaitOne(1000);
 
                 
                 HttpWebRequest req = (HttpWebRequest)WebRequest.Create(URL);
@@ -148,24 +159,27 @@ namespace ALLETRO.Gdzcjszj
                 {
                     req.CookieContainer.Add(new Uri(URL), new Cookie(cookie.Key, cookie.Value));//调用该类将Cookie都传过去
                 }
-                HttpWebResponse response = (HttpWebResponse)req.GetResponse();
-                Stream ns = response.GetResponseStream();
-                Stream s = new FileStream(filename, FileMode.Create);
-                byte[] bt = new byte[1024];
-                int i = ns.Read(bt, 0, bt.Length);
-                while (i > 0)
+                using (HttpWebResponse response = (HttpWebResponse)req.GetResponse())
+                using (Stream ns = response.GetResponseStream())
+                using (Stream s = new FileStream(filename, FileMode.Create))
                 {
-                    s.Write(bt, 0, i);
-                    i = ns.Read(bt, 0, bt.Length);
+                    byte[] bt = new byte[1024];
+                    int i = ns.Read(bt, 0, bt.Length);
+                    while (i > 0)
+                    {
+                        s.Write(bt, 0, i);
+                        i = ns.Read(bt, 0, bt.Length);
+                    }
+                    s.Flush();
+                    ns.Flush();
+                    s.Close();
+                    ns.Close();
                 }
-                s.Flush();
-                ns.Flush();
-                s.Close();
-                ns.Close();
             }
             catch (Exception ex)
             {
                 Log.Write(ex);
+                throw;
             }
         }
 
@@ -176,7 +190,11 @@ namespace ALLETRO.Gdzcjszj
         /// <param name="e"></param>
         private void Vist_Visit(object sender, CfxCookieVisitorVisitEventArgs e)
         {
-            cookies.Add(e.Cookie.Name, e.Cookie.Value);
+            // 同名cookie按路径从长到短给出，只留第一个
+            if (!cookies.ContainsKey(e.Cookie.Name))
+            {
+                cookies.Add(e.Cookie.Name, e.Cookie.Value);
+            }
             e.SetReturnValue(true);
         }
 
@@ -229,9 +247,9 @@ namespace ALLETRO.Gdzcjszj
                 var pars = GetPars(this.TaxpayerId, str, this.tdpsToken, this.uid);
                 e.SetReturnValue(CfrV8Value.CreateString(string.Join("|", pars)));
             }
-            catch 
+            catch (Exception ex)
             {
-                
+                Log.Write(ex);
             }
         }
 

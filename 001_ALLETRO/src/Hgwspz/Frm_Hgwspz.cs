@@ -124,6 +124,7 @@ namespace ALLETRO.Hgwspz
             catch (Exception ex)
             {
                 ABC.Tools.Log.Write(ex);
+                Msg.Error("下载失败！");
             }
             return "";
         }
@@ -134,10 +135,20 @@ namespace ALLETRO.Hgwspz
             try
             {
                 cookies.Clear();
+                var visited = new System.Threading.ManualResetEvent(false);
                 CfxCookieVisitor visitor = new CfxCookieVisitor();
                 visitor.Visit += Vist_Visit;
+                visitor.Visit += (sender, args) =>
+                {
+                    if (args.Count == args.Total - 1)
+                    {
+                        visited.Set();
+                    }
+                };
                 CfxCookieManager.GetGlobalManager(null).VisitUrlCookies(URL, true, visitor);
                 Application.DoEvents();
+                // cookie在浏览器线程上异步取出，等最后一个；没有cookie时不会回调，最多等1秒。
+                visited.WaitOne(1000);
                 System.Net.HttpWebRequest Myrq = (HttpWebRequest)System.Net.HttpWebRequest.Create(URL);
                 Myrq.CookieContainer = new CookieContainer();
                 System.Net.HttpWebResponse myrp;
@@ -145,25 +156,28 @@ namespace ALLETRO.Hgwspz
                 {
                     Myrq.CookieContainer.Add(new Uri(URL), new Cookie(item.Key, item.Value));
                 }
-                myrp = (HttpWebResponse)Myrq.GetResponse();
-                System.IO.Stream st = myrp.GetResponseStream();
-                System.IO.Stream so = new System.IO.FileStream(filename,
-                System.IO.FileMode.Create);
-                byte[] by = new byte[1024];
-                int osize = st.Read(by, 0, (int)by.Length);
-                while (osize > 0)
+                using (myrp = (HttpWebResponse)Myrq.GetResponse())
+                using (System.IO.Stream st = myrp.GetResponseStream())
+                using (System.IO.Stream so = new System.IO.FileStream(filename,
+                System.IO.FileMode.Create))
                 {
-                    so.Write(by, 0, osize);
-                    osize = st.Read(by, 0, (int)by.Length);
+                    byte[] by = new byte[1024];
+                    int osize = st.Read(by, 0, (int)by.Length);
+                    while (osize > 0)
+                    {
+                        so.Write(by, 0, osize);
+                        osize = st.Read(by, 0, (int)by.Length);
+                    }
+                    so.Flush();
+                    st.Flush();
+                    so.Close();
+                    st.Close();
                 }
-                so.Flush();
-                st.Flush();
-                so.Close();
-                st.Close();
             }
             catch (Exception ex)
             {
                 ABC.Tools.Log.Write(ex);
+                throw;
             }
 
 
@@ -174,7 +188,11 @@ namespace ALLETRO.Hgwspz
 
         private void Vist_Visit(object sender, CfxCookieVisitorVisitEventArgs e)
         {
-            cookies.Add(e.Cookie.Name, e.Cookie.Value);
+            // 同名cookie按路径从长到短给出，只留第一个
+            if (!cookies.ContainsKey(e.Cookie.Name))
+            {
+                cookies.Add(e.Cookie.Name, e.Cookie.Value);
+            }
             e.SetReturnValue(true);
         }
         private void SetSkin(string colorstr)
@@ -224,8 +242,9 @@ namespace ALLETRO.Hgwspz
                 string[] rpars = GetPars(this.sbh, sbh, tdpsToken, uid);
                 e.SetReturnValue(CfrV8Value.CreateString(string.Join("|", rpars)));
             }
-            catch
+            catch (Exception ex)
             {
+                ABC.Tools.Log.Write(ex);
             }
         }
 

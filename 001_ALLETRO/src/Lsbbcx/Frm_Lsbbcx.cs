@@ -143,9 +143,9 @@ namespace ALLETRO.Lsbbcx
                 e.SetReturnValue(CfrV8Value.CreateString(string.Join("|", s)));
 
             }
-            catch
+            catch (Exception ex)
             {
-
+                Log.Write(ex);
             }
         }
 
