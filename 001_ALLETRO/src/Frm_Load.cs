@@ -216,8 +216,8 @@ namespace ALLETRO {
                 if(productKey != null) {
                     if(productKey.GetValue("ABCCSZJ.exe") == null || productKey.GetValue("ABCCSZJ.exe").ToString() != 8000.ToString()) {
                         productKey.SetValue("ABCCSZJ.exe", 8000, Microsoft.Win32.RegistryValueKind.DWord);
-                        productKey.Close();
                     }
+                    productKey.Close();
                 }
 
                 if(Funs.IsAdmin()) {
@@ -226,8 +226,8 @@ namespace ALLETRO {
                     if(productKeyAdmin != null) {
                         if(productKeyAdmin.GetValue("ABCCSZJ.exe") == null || productKeyAdmin.GetValue("ABCCSZJ.exe").ToString() != 8000.ToString()) {
                             productKeyAdmin.SetValue("ABCCSZJ.exe", 8000, Microsoft.Win32.RegistryValueKind.DWord);
-                            productKeyAdmin.Close();
                         }
+                        productKeyAdmin.Close();
                     }
                 }
             } catch(Exception ex) { Log.Write(ex); }
@@ -242,8 +242,8 @@ namespace ALLETRO {
                 if(productKey32 != null) {
                     if(productKey32.GetValue("ABCCSZJ.exe") == null || productKey32.GetValue("ABCCSZJ.exe").ToString() != 8000.ToString()) {
                         productKey32.SetValue("ABCCSZJ.exe", 8000, Microsoft.Win32.RegistryValueKind.DWord);
-                        productKey32.Close();
                     }
+                    productKey32.Close();
                 }
 
                 if(Funs.IsAdmin()) {
@@ -252,8 +252,8 @@ namespace ALLETRO {
                     if(productKeyAdmin32 != null) {
                         if(productKeyAdmin32.GetValue("ABCCSZJ.exe") == null || productKeyAdmin32.GetValue("ABCCSZJ.exe").ToString() != 8000.ToString()) {
                             productKeyAdmin32.SetValue("ABCCSZJ.exe", 8000, Microsoft.Win32.RegistryValueKind.DWord);
-                            productKeyAdmin32.Close();
                         }
+                        productKeyAdmin32.Close();
                     }
                 }
             } catch(Exception ex) { Log.Write(ex); }
@@ -276,6 +276,7 @@ namespace ALLETRO {
                             Log.Info("修复md5加密成功");
                         }
                     }
+                    FipsPolicyReg.Close();
                 }
             } catch(Exception ex) { Log.Write(ex); }
         }

@@ -115,6 +115,7 @@ namespace ALLETRO
                 {
                     this.Switch_Auto.Value = false;
                 }
+                key.Close();
             }
             catch
             {
@@ -351,8 +352,15 @@ namespace ALLETRO
             try
             {
                 HttpWebRequest webRequest = (HttpWebRequest) WebRequest.Create("http://www.taxportal.example/");
-                // int.Parse can throw here; any exception lands in the warning branch below.
-                webRequest.Proxy = new WebProxy(this.Txt_Server.Text.Trim(), int.Parse(this.Txt_Port.Text.Trim()));
+                // The text boxes are read on the window's thread; int.Parse can throw here, and any
+                // exception lands in the warning branch below.
+                string server = "", port = "";
+                UIHelper.SafeInvoke(this, () =>
+                {
+                    server = this.Txt_Server.Text.Trim();
+                    port = this.Txt_Port.Text.Trim();
+                });
+                webRequest.Proxy = new WebProxy(server, int.Parse(port));
                 // 0x1770 is 6000 ms, so both the connect and the read give up after 6 seconds.
                 webRequest.ReadWriteTimeout = 0x1770;
                 webRequest.Timeout = 0x1770;
@@ -424,6 +432,10 @@ namespace ALLETRO
                 catch
                 {
                 }
+            }
+            if (key != null)
+            {
+                key.Close();
             }
             try
             {

@@ -3,6 +3,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Web;
 using System.Windows.Forms;
 using ALLETRO.Controls;
@@ -40,7 +41,7 @@ namespace ALLETRO.Tests
                 new object[] { "1002", "银行存款", 5.0, 0.0, 500.5, 200.25 },
                 new object[] { "100201", "  工商银行", 5.0, 0.0, 300.5, 100.25 },
                 new object[] { "100202", "  建设银行", 0.0, 0.0, 200.0, 100.0 },
-                new object[] { "6001", "主营业务收入", 0.0, 0.0, 0.0, 900.0 },
+                new object[] { "6001", "主营业务收入", 0.0, 0.0, -50.0, 900.0 },
                 new object[] { "合计", "", 10.0, 0.0, 600.5, 1140.25 },
             };
             for (int r = 0; r < rows.Length; r++)
@@ -111,16 +112,24 @@ namespace ALLETRO.Tests
 
                 var rules = new JArray
                 {
-                    new JObject { ["txt"] = "货币资金", ["sheetName"] = "资产负债表", ["sheet"] = "A", ["name"] = "货币资金", ["index"] = "1", ["code"] = new JArray("1001", "100201"), ["exp"] = "{jie}-{dai}" },
+                    new JObject { ["txt"] = "货币资金", ["sheetName"] = "资产负债表", ["sheet"] = "A", ["name"] = "货币资金", ["index"] = "1", ["code"] = new JArray("1001", "100201", "9999"), ["exp"] = "{jie}-{dai}" },
                     new JObject { ["txt"] = "营业收入", ["sheetName"] = "利润表", ["sheet"] = "B", ["name"] = "营业收入", ["index"] = "2", ["code"] = new JArray("6001"), ["exp"] = "{dai}-{jie}" },
                     new JObject { ["txt"] = "存货", ["sheetName"] = "资产负债表", ["sheet"] = "A", ["name"] = "存货", ["index"] = "3", ["code"] = new JArray(), ["exp"] = "{jie}" },
                 };
+                // Each child account gets a select of its own, preselecting the rules that name that account.
+                string html = Page(frm.Browser, "znsb.hsqjBuildHtml(" + Js(rules.ToString()) + ")");
+                Func<string, string> selectOf = code => Regex.Match(html, "<select name=\"" + code + "\" id=\"" + code + "\".*?</select>").Value;
+                Assert.Contains("<option value=\"0\" selected>货币资金</option>", selectOf("100201"));
+                Assert.StartsWith("<select", selectOf("100202"));
+                Assert.DoesNotContain("selected", selectOf("100202"));
+
+                // An account missing from the sheet counts nothing; subtracting a negative balance adds it.
                 Page(frm.Browser, "znsb.hsqjStep3(" + Js(rules.ToString()) + ")");
                 JArray values = JArray.Parse(Page(frm.Browser, "znsb.hsqjData()"));
                 Assert.Equal(2, values.Count);
                 Assert.Equal(260.25, double.Parse((string)values[0]["val"], CultureInfo.InvariantCulture), 6);
                 Assert.Equal("A", (string)values[0]["sheet"]);
-                Assert.Equal(900, double.Parse((string)values[1]["val"], CultureInfo.InvariantCulture), 6);
+                Assert.Equal(950, double.Parse((string)values[1]["val"], CultureInfo.InvariantCulture), 6);
             }
             File.Delete(xls);
         }

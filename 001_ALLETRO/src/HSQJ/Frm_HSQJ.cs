@@ -331,7 +331,7 @@ namespace ALLETRO.HSQJ
                     sbLeft.Append("<ol class=\"clearfix km-item\">");
                     sbLeft.AppendFormat(@"<li><i class=""iconfont icon-baogao oneI"" ></i>{0}</li><li class='hsqj-name'>{1}</li><li class='hsqj-qian'>{2}</li><li class='hsqj-qian'>{3}</li>",
                    System.Web.HttpUtility.HtmlEncode(item2.code), System.Web.HttpUtility.HtmlEncode(item2.name), System.Web.HttpUtility.HtmlEncode(item2.jie), System.Web.HttpUtility.HtmlEncode(item2.dai));
-                    sbLeft.Append("<li class=\"kmdzb-content-select hsqj-name\"><select name=\"@item.code\" id=\"\" lay-search ><option value=\"\">搜索选择</option>");
+                    sbLeft.AppendFormat("<li class=\"kmdzb-content-select hsqj-name\"><select name=\"{0}\" id=\"{0}\" lay-search ><option value=\"\">搜索选择</option>", System.Web.HttpUtility.HtmlEncode(item2.code));
 
                     grp = "";
                     lastIdx = MaxIdx(kmks, item2.name);
@@ -352,7 +352,7 @@ namespace ALLETRO.HSQJ
                             grp = rule.sheetName;
                         }
 
-                        bool isOK = rule.code.Contains(parentKm.code);
+                        bool isOK = rule.code.Contains(item2.code);
                         sbLeft.AppendFormat("<option value=\"{0}\" {2}>{1}</option>", i, System.Web.HttpUtility.HtmlEncode(rule.txt), isOK ? "selected" : "");
                     }
 
@@ -388,7 +388,12 @@ namespace ALLETRO.HSQJ
                     {
                         foreach (string key in km.code)
                         {
-                            KMItem kmItem = dictKMItem[key];
+                            KMItem kmItem;
+                            // 余额表里没有的科目不计
+                            if (!dictKMItem.TryGetValue(key, out kmItem))
+                            {
+                                continue;
+                            }
                             String exp = km.exp.Replace("{jie}", kmItem.jie).Replace("{dai}", kmItem.dai);
 
                             km.val = ((String.IsNullOrEmpty(km.val) ? 0 : double.Parse(km.val)) + this.ToData(exp)).ToString();
@@ -430,7 +435,8 @@ namespace ALLETRO.HSQJ
         private double ToData(string exp)
         {
             double res = 0;
-            MatchCollection mc = reg.Matches(exp.Replace(",", ""));
+            // 减去负数记作加、加上负数记作减，每个数只带一个符号
+            MatchCollection mc = reg.Matches(exp.Replace(",", "").Replace("--", "+").Replace("+-", "-"));
 
             foreach (Match match in mc)
             {
@@ -600,7 +606,7 @@ namespace ALLETRO.HSQJ
                 var shxy = App.GetCefArg(e, 0);
                 var nsrmc = App.GetCefArg(e, 1);
                 var nsrsbh = App.GetCefArg(e, 2);
-                var info = string.Format("社会信用代码：{0}     纳税人识别号：{1}     纳税人名称：{2}", (String.IsNullOrEmpty(nsrsbh) ? "无" : nsrsbh), shxy, nsrmc);
+                var info = string.Format("社会信用代码：{0}     纳税人识别号：{1}     纳税人名称：{2}", shxy, (String.IsNullOrEmpty(nsrsbh) ? "无" : nsrsbh), nsrmc);
                 Browser.ExecuteJavascript(String.Format("window.loc_nsrmc = '{0}';", System.Web.HttpUtility.JavaScriptStringEncode(nsrmc)));
                 UIHelper.SafeBeginInvoke(this, new InvokeCall<string>((state) =>
                 {
