@@ -7,7 +7,7 @@ server=$!
 trap 'kill $server' EXIT
 sleep 2
 if [ -n "${DISPLAY:-}" ]; then
-    mono 001_ALLETRO/bin/Debug/net48/ALLETRO.exe
+    mono ALLETRO/bin/Debug/net48/ALLETRO.exe
 else
-    xvfb-run -a -s "-screen 0 1366x768x24" mono 001_ALLETRO/bin/Debug/net48/ALLETRO.exe
+    xvfb-run -a -s "-screen 0 1366x768x24" mono ALLETRO/bin/Debug/net48/ALLETRO.exe
 fi
