@@ -63,24 +63,24 @@ namespace ALLETRO.HSQJ
             dt.Rows.Clear();
             znsbData = dt;
         }
-        string bg;
+        string nsrsbh;
         public string Nsrsbh
         {
-            get { return bg; }
-            set { bg = value; }
+            get { return nsrsbh; }
+            set { nsrsbh = value; }
         }
-        string bh;
+        string tdpsToken;
         public string TdpsToken
         {
-            get { return bh; }
-            set { bh = value; }
+            get { return tdpsToken; }
+            set { tdpsToken = value; }
         }
 
-        string bi;
+        string uid;
         public string UID
         {
-            get { return bi; }
-            set { bi = value; }
+            get { return uid; }
+            set { uid = value; }
         }
 
         private DataTable BuildDataTable()
