@@ -258,18 +258,18 @@ namespace ALLETRO.HSQJ
         /// <summary>
         /// 按规则 返回得分最高的下标
         /// </summary>
-        /// <param name="kms"></param>
-        /// <param name="r"></param>
+        /// <param name="rules"></param>
+        /// <param name="name"></param>
         /// <returns></returns>
-        public int MaxIdx(List<ExportRules> kms, string r)
+        public int MaxIdx(List<ExportRules> rules, string name)
         {
             int idx = 0;
             double score = 0;
             double res = 0;
-            for (int i = 0; i < kms.Count; i++)
+            for (int i = 0; i < rules.Count; i++)
             {
-                ExportRules rule = kms[i];
-                res = MatchScore(r, rule.txt);
+                ExportRules rule = rules[i];
+                res = MatchScore(name, rule.txt);
 
                 if (res >= score)
                 {
@@ -283,8 +283,8 @@ namespace ALLETRO.HSQJ
 
         private void Frm_HSQJ_Execute(object sender, CfrV8HandlerExecuteEventArgs e)
         {
-            String kms = App.GetCefArg(e, 0);
-            List<ExportRules> kmks = JSON.Parse<List<ExportRules>>(kms);
+            String json = App.GetCefArg(e, 0);
+            List<ExportRules> rules = JSON.Parse<List<ExportRules>>(json);
 
             String filepath = Browser.Get("hsqj_kyme_file");
             ExcelInfo info = JSON.Parse<ExcelInfo>(Browser.Get("hsqj_lie_rule"));
@@ -304,10 +304,10 @@ namespace ALLETRO.HSQJ
                 sbLeft.AppendFormat(@"<li class=""kmdzb-content-select hsqj-name""><select name=""{0}"" id=""{0}"" lay-search ><option value="""">搜索选择</option>", System.Web.HttpUtility.HtmlEncode(parentKm.code));
 
                 string grp = "";
-                int lastIdx = MaxIdx(kmks, parentKm.name);
-                for (int i = 0; i < kmks.Count; i++)
+                int bestIdx = MaxIdx(rules, parentKm.name);
+                for (int i = 0; i < rules.Count; i++)
                 {
-                    ExportRules rule = kmks[i];
+                    ExportRules rule = rules[i];
                     if (rule.sheetName != grp)
                     {
                         if (i == 0)
@@ -326,18 +326,18 @@ namespace ALLETRO.HSQJ
                 }
 
                 sbLeft.AppendFormat("</select> </li></ul><div class=\"kmdzb-content-div\">");
-                foreach (KMItem item2 in parentKm.childs)
+                foreach (KMItem child in parentKm.childs)
                 {
                     sbLeft.Append("<ol class=\"clearfix km-item\">");
                     sbLeft.AppendFormat(@"<li><i class=""iconfont icon-baogao oneI"" ></i>{0}</li><li class='hsqj-name'>{1}</li><li class='hsqj-qian'>{2}</li><li class='hsqj-qian'>{3}</li>",
-                   System.Web.HttpUtility.HtmlEncode(item2.code), System.Web.HttpUtility.HtmlEncode(item2.name), System.Web.HttpUtility.HtmlEncode(item2.jie), System.Web.HttpUtility.HtmlEncode(item2.dai));
-                    sbLeft.AppendFormat("<li class=\"kmdzb-content-select hsqj-name\"><select name=\"{0}\" id=\"{0}\" lay-search ><option value=\"\">搜索选择</option>", System.Web.HttpUtility.HtmlEncode(item2.code));
+                   System.Web.HttpUtility.HtmlEncode(child.code), System.Web.HttpUtility.HtmlEncode(child.name), System.Web.HttpUtility.HtmlEncode(child.jie), System.Web.HttpUtility.HtmlEncode(child.dai));
+                    sbLeft.AppendFormat("<li class=\"kmdzb-content-select hsqj-name\"><select name=\"{0}\" id=\"{0}\" lay-search ><option value=\"\">搜索选择</option>", System.Web.HttpUtility.HtmlEncode(child.code));
 
                     grp = "";
-                    lastIdx = MaxIdx(kmks, item2.name);
-                    for (int i = 0; i < kmks.Count; i++)
+                    bestIdx = MaxIdx(rules, child.name);
+                    for (int i = 0; i < rules.Count; i++)
                     {
-                        ExportRules rule = kmks[i];
+                        ExportRules rule = rules[i];
                         if (rule.sheetName != grp)
                         {
                             if (i == 0)
@@ -352,7 +352,7 @@ namespace ALLETRO.HSQJ
                             grp = rule.sheetName;
                         }
 
-                        bool isOK = rule.code.Contains(item2.code);
+                        bool isOK = rule.code.Contains(child.code);
                         sbLeft.AppendFormat("<option value=\"{0}\" {2}>{1}</option>", i, System.Web.HttpUtility.HtmlEncode(rule.txt), isOK ? "selected" : "");
                     }
 
@@ -365,8 +365,7 @@ namespace ALLETRO.HSQJ
             sbLeft.Append("<script>");
             sbLeft.Append(js);
             sbLeft.Append("</script>");
-            String res = sbLeft.ToString();
-            e.SetReturnValue(CfrV8Value.CreateString(res));
+            e.SetReturnValue(CfrV8Value.CreateString(sbLeft.ToString()));
         }
 
         private void Frm_HSQjData(object sender, CfrV8HandlerExecuteEventArgs e)
