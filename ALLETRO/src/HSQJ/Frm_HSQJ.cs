@@ -378,10 +378,9 @@ namespace ALLETRO.HSQJ
 
                 ParseExcel pe = new ParseExcel();
                 Dictionary<String, KMItem> dictKMItem = pe.GetDataDict(path, info);
-                String strRule = Browser.Get("hsqj_rule");
-                var map = JSON.Parse< List<ExportRules>>(Browser.Get("hsqj_rule"));
+                var rules = JSON.Parse<List<ExportRules>>(Browser.Get("hsqj_rule"));
                 
-                foreach (ExportRules km in map)
+                foreach (ExportRules km in rules)
                 {
                     if (km.code.Count > 0)
                     {
@@ -401,7 +400,7 @@ namespace ALLETRO.HSQJ
                 }
 
                 List<ExportItem> exports = new List<ExportItem>();
-                foreach (ExportRules km in map)
+                foreach (ExportRules km in rules)
                 {
                     if (km.code.Count > 0)
                     {
@@ -458,8 +457,7 @@ namespace ALLETRO.HSQJ
             try
             {
                 string path = Browser.Get("hsqj_kyme_file");
-                string json = Browser.Get("hsqj_lie_rule");
-                ExcelInfo info = JSON.Parse<ExcelInfo>(json);
+                ExcelInfo info = JSON.Parse<ExcelInfo>(Browser.Get("hsqj_lie_rule"));
                 info.HeadRow = 0;
 
                 ParseExcel pe = new ParseExcel();
@@ -512,7 +510,6 @@ namespace ALLETRO.HSQJ
             try
             {
                 String path = Browser.Get("hsqj_kyme_file");
-                string exceltype = Browser.Get("hsqj_kyme_type");
 
                 ExcelToHtml eth = new ExcelToHtml();
 
@@ -539,7 +536,6 @@ namespace ALLETRO.HSQJ
             try
             {
                 String path = Browser.Get("hsqj_kyme_file");
-                string exceltype = Browser.Get("hsqj_kyme_type");
                 ParseExcel pe = new ParseExcel();
                 ExcelInfo info = pe.Import(path);
 
