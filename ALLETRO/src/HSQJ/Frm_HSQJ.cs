@@ -799,7 +799,7 @@ namespace ALLETRO.HSQJ
                 string token = "";
                 if (loginResult["code"].ToString() == "2000")
                 {
-                    token = ((loginResult["data"] as JavaScriptObject))["logintoken"].ToString();
+                    token = (loginResult["data"] as JavaScriptObject)["logintoken"].ToString();
                 }
 
                 e.SetReturnValue(CfrV8Value.CreateString(token));
@@ -955,11 +955,11 @@ namespace ALLETRO.HSQJ
             byte r = Safe.FromHex(strColor.Substring(0, 2))[0];
             byte g = Safe.FromHex(strColor.Substring(2, 2))[0];
             byte b = Safe.FromHex(strColor.Substring(4, 2))[0];
-            Color drawClor = Color.FromArgb(r, g, b);
+            Color drawColor = Color.FromArgb(r, g, b);
 
             StyleManager st = new StyleManager();
-            st.MetroColorParameters = new DevComponents.DotNetBar.Metro.ColorTables.MetroColorGeneratorParameters(drawClor, drawClor);
-            st.ManagerColorTint = drawClor;
+            st.MetroColorParameters = new DevComponents.DotNetBar.Metro.ColorTables.MetroColorGeneratorParameters(drawColor, drawColor);
+            st.ManagerColorTint = drawColor;
 
             var loc = Browser.GlobalObject["loc"] as JSObject;
 
