@@ -45,11 +45,11 @@ namespace ALLETRO.Gdzcjszj
             cef.Show();
             Pan_Body.Controls.Add(cef);
             Chromium.WebBrowser.JSObject obj = cef.GlobalObject["loc"] as Chromium.WebBrowser.JSObject;
-            obj.AddFunction("JM").Execute += Frm_Hgwspz_JM;
+            obj.AddFunction("JM").Execute += AcceleratedDepreciationForm_JM;
             Chromium.WebBrowser.JSObject jsObj = cef.GlobalObject["external"] as Chromium.WebBrowser.JSObject;
-            jsObj.AddFunction("Login").Execute += Frm_Hgwspz_Login;
-            jsObj.AddFunction("DownLoad").Execute += Frm_Hgwspz_Execute;
-            jsObj.AddFunction("TokenTimeout").Execute += Frm_Hgwspz_TokenTimeout;
+            jsObj.AddFunction("Login").Execute += AcceleratedDepreciationForm_Login;
+            jsObj.AddFunction("DownLoad").Execute += AcceleratedDepreciationForm_Execute;
+            jsObj.AddFunction("TokenTimeout").Execute += AcceleratedDepreciationForm_TokenTimeout;
             string colorstr = App.Get("", "skin");
             SetSkin(colorstr);
             resources = new ComponentResourceManager(typeof(AcceleratedDepreciationForm));
@@ -75,13 +75,13 @@ namespace ALLETRO.Gdzcjszj
             }
         }
 
-        void Frm_Hgwspz_TokenTimeout(object sender, Chromium.Remote.Event.CfrV8HandlerExecuteEventArgs e)
+        void AcceleratedDepreciationForm_TokenTimeout(object sender, Chromium.Remote.Event.CfrV8HandlerExecuteEventArgs e)
         {
 
             TokenTimeOut = true;
 
         }
-        private void Frm_Hgwspz_Execute(object sender, CfrV8HandlerExecuteEventArgs e)
+        private void AcceleratedDepreciationForm_Execute(object sender, CfrV8HandlerExecuteEventArgs e)
         {
             try
             {
@@ -222,7 +222,7 @@ namespace ALLETRO.Gdzcjszj
             this.Refresh();
         }
 
-        private void Frm_Hgwspz_Login(object sender, CfrV8HandlerExecuteEventArgs e)
+        private void AcceleratedDepreciationForm_Login(object sender, CfrV8HandlerExecuteEventArgs e)
         {
             Submit();
         }
@@ -239,7 +239,7 @@ namespace ALLETRO.Gdzcjszj
             base.WndProc(ref Msg);
         }
 
-        private void Frm_Hgwspz_JM(object sender, CfrV8HandlerExecuteEventArgs e)
+        private void AcceleratedDepreciationForm_JM(object sender, CfrV8HandlerExecuteEventArgs e)
         {
             try
             {
