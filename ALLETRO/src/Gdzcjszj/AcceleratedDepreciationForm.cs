@@ -44,12 +44,12 @@ namespace ALLETRO.Gdzcjszj
             cef.Dock = DockStyle.Fill;
             cef.Show();
             Pan_Body.Controls.Add(cef);
-            Chromium.WebBrowser.JSObject obj = cef.GlobalObject["loc"] as Chromium.WebBrowser.JSObject;
-            obj.AddFunction("JM").Execute += AcceleratedDepreciationForm_JM;
-            Chromium.WebBrowser.JSObject jsObj = cef.GlobalObject["external"] as Chromium.WebBrowser.JSObject;
-            jsObj.AddFunction("Login").Execute += AcceleratedDepreciationForm_Login;
-            jsObj.AddFunction("DownLoad").Execute += AcceleratedDepreciationForm_Execute;
-            jsObj.AddFunction("TokenTimeout").Execute += AcceleratedDepreciationForm_TokenTimeout;
+            Chromium.WebBrowser.JSObject loc = cef.GlobalObject["loc"] as Chromium.WebBrowser.JSObject;
+            loc.AddFunction("JM").Execute += AcceleratedDepreciationForm_JM;
+            Chromium.WebBrowser.JSObject external = cef.GlobalObject["external"] as Chromium.WebBrowser.JSObject;
+            external.AddFunction("Login").Execute += AcceleratedDepreciationForm_Login;
+            external.AddFunction("DownLoad").Execute += AcceleratedDepreciationForm_Execute;
+            external.AddFunction("TokenTimeout").Execute += AcceleratedDepreciationForm_TokenTimeout;
             string colorstr = App.Get("", "skin");
             SetSkin(colorstr);
             resources = new ComponentResourceManager(typeof(AcceleratedDepreciationForm));
@@ -86,11 +86,11 @@ namespace ALLETRO.Gdzcjszj
             try
             {
 
-                string node = App.GetCefArg(e, 0);
+                string url = App.GetCefArg(e, 0);
                 UIHelper.SafeBeginInvoke(this, new InvokeCall<string>((u) =>
                 {
                     DownLoad(u);
-                }), node);
+                }), url);
 
             }
             catch (Exception ex)
@@ -110,14 +110,14 @@ namespace ALLETRO.Gdzcjszj
                 SaveFileDialog save = new SaveFileDialog();
                 save.Filter = "excel文件(*.xls)|*.xls";
                 DialogResult dr = save.ShowDialog(this);
-                string nullstr = string.Empty;
+                string fileName = string.Empty;
                 if (dr == DialogResult.OK)
                 {
-                    nullstr = save.FileName; save.Dispose();
+                    fileName = save.FileName; save.Dispose();
 
-                    if (nullstr != null && nullstr.Trim().Length > 0)
+                    if (fileName != null && fileName.Trim().Length > 0)
                     {
-                        DownloadFile(url, nullstr);
+                        DownloadFile(url, fileName);
                     }
 
                     Msg.Info("下载成功！");
@@ -243,8 +243,8 @@ namespace ALLETRO.Gdzcjszj
         {
             try
             {
-                string str = App.GetCefArg(e, 0);
-                var pars = GetPars(this.TaxpayerId, str, this.tdpsToken, this.uid);
+                string token = App.GetCefArg(e, 0);
+                var pars = GetPars(this.TaxpayerId, token, this.tdpsToken, this.uid);
                 e.SetReturnValue(CfrV8Value.CreateString(string.Join("|", pars)));
             }
             catch (Exception ex)
@@ -291,15 +291,15 @@ namespace ALLETRO.Gdzcjszj
 
         public string[] GetPars(string nsrsbh, string token, string TdpsToken, string Uid)
         {
-            string result = this.RandString(8);
+            string skey = this.RandString(8);
             string text = "{0}----{1}----{2}";
             text = string.Format(text, nsrsbh, TdpsToken, Uid);
-            string item = Safe.EncryptDES(text, result);
-            string item2 = Safe.RSAEncrypt(token + result);
+            string encryptedInfo = Safe.EncryptDES(text, skey);
+            string encryptedKey = Safe.RSAEncrypt(token + skey);
             return new string[]
 			{
-				item, 
-				item2
+				encryptedInfo, 
+				encryptedKey
 			};
         }
 
