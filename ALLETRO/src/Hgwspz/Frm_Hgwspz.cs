@@ -37,13 +37,13 @@ namespace ALLETRO.Hgwspz
 
             this.Pan_Body.Controls.Add(cef);
 
-            Chromium.WebBrowser.JSObject jsObject = cef.GlobalObject["loc"] as Chromium.WebBrowser.JSObject;
-            jsObject.AddFunction("JM").Execute += Frm_Hgwspz_JM;
+            Chromium.WebBrowser.JSObject loc = cef.GlobalObject["loc"] as Chromium.WebBrowser.JSObject;
+            loc.AddFunction("JM").Execute += Frm_Hgwspz_JM;
 
-            JSObject jsObject1 = cef.GlobalObject["external"] as Chromium.WebBrowser.JSObject;
-            jsObject1.AddFunction("Login").Execute += Frm_Hgwspz_Login;
-            jsObject1.AddFunction("DownLoad").Execute += Frm_Hgwspz_Execute;
-            jsObject1.AddFunction("TokenTimeout").Execute += Frm_Hgwspz_TokenTimeout;
+            JSObject external = cef.GlobalObject["external"] as Chromium.WebBrowser.JSObject;
+            external.AddFunction("Login").Execute += Frm_Hgwspz_Login;
+            external.AddFunction("DownLoad").Execute += Frm_Hgwspz_Execute;
+            external.AddFunction("TokenTimeout").Execute += Frm_Hgwspz_TokenTimeout;
 
             string colorstr = App.Get("", "skin", "");
             SetSkin(colorstr);
@@ -162,11 +162,11 @@ namespace ALLETRO.Hgwspz
                 System.IO.FileMode.Create))
                 {
                     byte[] by = new byte[1024];
-                    int osize = st.Read(by, 0, (int)by.Length);
+                    int osize = st.Read(by, 0, by.Length);
                     while (osize > 0)
                     {
                         so.Write(by, 0, osize);
-                        osize = st.Read(by, 0, (int)by.Length);
+                        osize = st.Read(by, 0, by.Length);
                     }
                     so.Flush();
                     st.Flush();
@@ -238,8 +238,8 @@ namespace ALLETRO.Hgwspz
         {
             try
             {
-                string sbh = App.GetCefArg(e, 0);
-                string[] rpars = GetPars(this.sbh, sbh, tdpsToken, uid);
+                string token = App.GetCefArg(e, 0);
+                string[] rpars = GetPars(this.sbh, token, tdpsToken, uid);
                 e.SetReturnValue(CfrV8Value.CreateString(string.Join("|", rpars)));
             }
             catch (Exception ex)
@@ -294,10 +294,10 @@ namespace ALLETRO.Hgwspz
             string tempstr = "{0}----{1}----{2}";
 
             tempstr = String.Format(tempstr, nsrsbh, TdpsToken, Uid);
-            string ToupiaoReq = Safe.EncryptDES(tempstr, skey);
+            string encryptedInfo = Safe.EncryptDES(tempstr, skey);
 
 
-            return new string[] { ToupiaoReq, Safe.RSAEncrypt(token + skey) };
+            return new string[] { encryptedInfo, Safe.RSAEncrypt(token + skey) };
         }
 
         private void Btn_Wdkf_Click(object sender, EventArgs e)
