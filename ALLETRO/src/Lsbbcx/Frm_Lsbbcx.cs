@@ -46,9 +46,9 @@ namespace ALLETRO.Lsbbcx
 
 
             var loc = cef.GlobalObject["loc"] as JSObject;
-            loc.AddFunction("JM").Execute += Frm_Hgwspz_JM;
+            loc.AddFunction("JM").Execute += Frm_Lsbbcx_JM;
             var external = cef.GlobalObject["external"] as JSObject;
-            external.AddFunction("Login").Execute += Frm_Hgwspz_Login;
+            external.AddFunction("Login").Execute += Frm_Lsbbcx_Login;
             external.AddFunction("TokenTimeout").Execute += Frm_Lsbbcx_TokenTimeout;
 
 
@@ -116,7 +116,7 @@ namespace ALLETRO.Lsbbcx
             }
         }
 
-        void Frm_Hgwspz_Login(object sender, CfrV8HandlerExecuteEventArgs e)
+        void Frm_Lsbbcx_Login(object sender, CfrV8HandlerExecuteEventArgs e)
         {
             Submit();
         }
@@ -133,7 +133,7 @@ namespace ALLETRO.Lsbbcx
             base.WndProc(ref Msg);
         }
 
-        void Frm_Hgwspz_JM(object sender, CfrV8HandlerExecuteEventArgs e)
+        void Frm_Lsbbcx_JM(object sender, CfrV8HandlerExecuteEventArgs e)
         {
             try
             {
