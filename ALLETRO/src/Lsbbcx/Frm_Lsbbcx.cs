@@ -56,8 +56,8 @@ namespace ALLETRO.Lsbbcx
 
 
 
-            string skin = App.Get("", "skin", "");
-            SetSkin(skin);
+            string colorstr = App.Get("", "skin", "");
+            SetSkin(colorstr);
         }
         protected override void OnVisibleChanged(EventArgs e)
         {
@@ -137,10 +137,10 @@ namespace ALLETRO.Lsbbcx
         {
             try
             {
-                string pars = App.GetCefArg(e, 0);
+                string token = App.GetCefArg(e, 0);
 
-                var s = GetPars(this.sbh, pars, this.tdpsToken, this.uid);
-                e.SetReturnValue(CfrV8Value.CreateString(string.Join("|", s)));
+                var pars = GetPars(this.sbh, token, this.tdpsToken, this.uid);
+                e.SetReturnValue(CfrV8Value.CreateString(string.Join("|", pars)));
 
             }
             catch (Exception ex)
@@ -213,9 +213,7 @@ namespace ALLETRO.Lsbbcx
 
             DateTime Clicktime;
             Clicktime = DateTime.Now;
-            TimeSpan ts = Clicktime - PreClickTime;
-            double tsn = ts.TotalMilliseconds;
-            if (tsn >= 300) { Win32.MoveWindow(this); }
+            if ((Clicktime - PreClickTime).TotalMilliseconds >= 300) { Win32.MoveWindow(this); }
             PreClickTime = Clicktime;
 
 
