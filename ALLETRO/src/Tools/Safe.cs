@@ -62,16 +62,16 @@ namespace ABC.Tools
         /// <summary>
         /// 页面给出的公钥（模数、指数均为十六进制）加密数据（PKCS#1 v1.5）。
         /// </summary>
-        public static byte[] RsaCsharp(string msg, string p, byte[] v)
+        public static byte[] RsaCsharp(string modulus, string exponent, byte[] data)
         {
             using (RSACryptoServiceProvider rsa = new RSACryptoServiceProvider())
             {
                 rsa.ImportParameters(new RSAParameters
                 {
-                    Modulus = FromHex(EvenHex(msg)),
-                    Exponent = FromHex(EvenHex(p))
+                    Modulus = FromHex(EvenHex(modulus)),
+                    Exponent = FromHex(EvenHex(exponent))
                 });
-                return rsa.Encrypt(v, false);
+                return rsa.Encrypt(data, false);
             }
         }
 
