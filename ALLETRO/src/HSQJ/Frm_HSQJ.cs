@@ -101,7 +101,7 @@ namespace ALLETRO.HSQJ
             loc.AddFunction("get").Execute += new CfrV8HandlerExecuteEventHandler(ZnsbLoc_get);
             loc.AddFunction("loginTdps").Execute += new CfrV8HandlerExecuteEventHandler(Frm_ZnsbLoc_Tdps);
             loc.AddFunction("getBindNsr").Execute += new CfrV8HandlerExecuteEventHandler(Frm_ZnsbLoc_getBindNsr);
-            loc.AddFunction("importCWBB").Execute += new CfrV8HandlerExecuteEventHandler(Frm_ZnsbLoc_ImprtCWBB);
+            loc.AddFunction("importCWBB").Execute += new CfrV8HandlerExecuteEventHandler(Frm_ZnsbLoc_ImportCWBB);
             loc.AddFunction("xf").Execute += new CfrV8HandlerExecuteEventHandler(Frm_ZnsbLoc_XF);
             loc.AddFunction("importJY").Execute += new CfrV8HandlerExecuteEventHandler(Frm_ZnsbLoc_importJY);
             loc.AddFunction("openTb").Execute += new CfrV8HandlerExecuteEventHandler(Frm_ZnsbLoc_openTb);
@@ -691,7 +691,7 @@ namespace ALLETRO.HSQJ
         }
         public string ImportCWBBCallBack = "";
 
-        private void Frm_ZnsbLoc_ImprtCWBB(object sender, CfrV8HandlerExecuteEventArgs e)
+        private void Frm_ZnsbLoc_ImportCWBB(object sender, CfrV8HandlerExecuteEventArgs e)
         {
             try
             {
