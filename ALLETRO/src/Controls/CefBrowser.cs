@@ -76,7 +76,7 @@ namespace ALLETRO.Controls
         {
             if (message.Msg == 33)
             {
-                Win32.PostMessage(this.WindowHandle, 0xa1, 0, 0);
+                Win32.PostMessage(this.WindowHandle, Win32.WM_NCLBUTTONDOWN, 0, 0);
                 return true;
             }
             if (message.Msg == 513)
@@ -96,7 +96,7 @@ namespace ALLETRO.Controls
                 if (this.DraggableRegion != null && this.DraggableRegion.IsVisible(new Point(x, y)) && this.Window.WindowState != FormWindowState.Maximized)
                 {
                     Win32.ReleaseCapture();
-                    Win32.PostMessage(this.WindowHandle, 0x0112, 0xF012, 0);
+                    Win32.PostMessage(this.WindowHandle, Win32.WM_SYSCOMMAND, Win32.SC_MOVE | Win32.HTCAPTION, 0);
                     return true;
                 }
             }
@@ -157,7 +157,7 @@ namespace ALLETRO.Controls
 
         protected virtual int Direction(int x, int y)
         {
-            var dir = 1;
+            var dir = Win32.HTCLIENT;
             var b = 3;
             if (this.DragTop && this.DragLeft && x < b & y > 0 && y < b)
             {
