@@ -210,10 +210,10 @@ namespace ALLETRO.Controls
 
         void DragHandler_OnDraggableRegionsChanged(object sender, CfxOnDraggableRegionsChangedEventArgs args)
         {
-            var aa = args.Regions;
+            var regions = args.Regions;
             // 每次回调给出全部区域，先清掉上一页的区域
             this.DraggableRegion = null;
-            foreach (var r in aa)
+            foreach (var r in regions)
             {
                 var rect = new Rectangle(r.Bounds.X, r.Bounds.Y, r.Bounds.Width, r.Bounds.Height);
                 if (this.DraggableRegion == null)
@@ -450,13 +450,13 @@ namespace ALLETRO.Controls
                         {
                             try
                             {
-                                Process[] processName = Process.GetProcessesByName("ABC4000");
-                                foreach (Process pro in processName)
+                                Process[] processes = Process.GetProcessesByName("ABC4000");
+                                foreach (Process process in processes)
                                 {
                                     DialogResult dr = Msg.WarnCancel("您当前已经打开ABC4000，是否重新打开？");
                                     if (dr == DialogResult.OK)
                                     {
-                                        pro.Kill();
+                                        process.Kill();
                                         break;
                                     }
                                     else
@@ -874,10 +874,10 @@ namespace ALLETRO.Controls
             string divId = id.Split(':')[0];
             if (frame != null)
             {
-                VisitDom(frame, (a, b) =>
+                VisitDom(frame, (document, browser) =>
                 {
                     string content = "";
-                    CfrDomNode div = a.GetElementById(divId);
+                    CfrDomNode div = document.GetElementById(divId);
 
                     if (div != null)
                     {
@@ -920,24 +920,24 @@ namespace ALLETRO.Controls
 
             }
             var reports = GetReports(id);
-            List<string> dic = new List<string>();
+            List<string> divIds = new List<string>();
             foreach (var r in reports.Keys)
             {
-                dic.Add(r);
+                divIds.Add(r);
             }
             CfrFrame frame = remoteBrowser.GetFrame(frameName);
             if (frame != null)
             {
-                VisitDom(frame, (a, b) =>
+                VisitDom(frame, (document, browser) =>
                 {
-                    foreach (var divId in dic)
+                    foreach (var divId in divIds)
                     {
-                        CfrDomNode div = a.GetElementById(divId);
+                        CfrDomNode div = document.GetElementById(divId);
                         if (div != null)
                         {
                             var reg = new System.Text.RegularExpressions.Regex(@"<div[^>]*>", System.Text.RegularExpressions.RegexOptions.Multiline);
-                            var content2 = div.AsMarkup;
-                            reports[divId] = "<div>" + reg.Replace(content2, "", 1);
+                            var markup = div.AsMarkup;
+                            reports[divId] = "<div>" + reg.Replace(markup, "", 1);
                         }
                     }
                     UIHelper.SafeBeginInvoke(this, () =>
@@ -970,24 +970,24 @@ namespace ALLETRO.Controls
                     }
 
                 }
-                List<string> dic = new List<string>();
+                List<string> divIds = new List<string>();
                 foreach (var r in reports.Keys)
                 {
-                    dic.Add(r);
+                    divIds.Add(r);
                 }
                 CfrFrame frame = remoteBrowser.GetFrame(frameName);
                 if (frame != null)
                 {
-                    VisitDom(frame, (a, b) =>
+                    VisitDom(frame, (document, browser) =>
                     {
-                        foreach (var divId in dic)
+                        foreach (var divId in divIds)
                         {
-                            CfrDomNode div = a.GetElementById(divId);
+                            CfrDomNode div = document.GetElementById(divId);
                             if (div != null)
                             {
                                 var reg = new System.Text.RegularExpressions.Regex(@"<div[^>]*>", System.Text.RegularExpressions.RegexOptions.Multiline);
-                                var content2 = div.AsMarkup;
-                                reports[divId] = "<div>" + reg.Replace(content2, "", 1);
+                                var markup = div.AsMarkup;
+                                reports[divId] = "<div>" + reg.Replace(markup, "", 1);
                             }
                         }
                         UIHelper.SafeBeginInvoke(this, () =>
@@ -1243,8 +1243,8 @@ namespace ALLETRO.Controls
         {
             try
             {
-                var str = App.GetCefArg(e, 0);
-                var data = JSON.Parse<JavaScriptObject>(str);
+                var json = App.GetCefArg(e, 0);
+                var data = JSON.Parse<JavaScriptObject>(json);
                 if (data == null || data.Count == 0)
                 {
                     return;
