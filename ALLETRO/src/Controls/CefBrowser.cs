@@ -1090,38 +1090,37 @@ namespace ALLETRO.Controls
         {
             try
             {
-                var d = new JavaScriptObject();
-                var url = checkTokenUrl;
-                d["uid"] = uid;
-                d["snsrsbh"] = nsrsbh;
-                d["stoken"] = tdpsToken;
+                var tokenInfo = new JavaScriptObject();
+                tokenInfo["uid"] = uid;
+                tokenInfo["snsrsbh"] = nsrsbh;
+                tokenInfo["stoken"] = tdpsToken;
                 string key = uid + ";" + nsrsbh + ";" + tdpsToken;
-                var c2 = Safe.RSAEncrypt(key);
-                var selUrl = url + HttpUtility.UrlEncode(c2);
+                var encryptedKey = Safe.RSAEncrypt(key);
+                var checkUrl = checkTokenUrl + HttpUtility.UrlEncode(encryptedKey);
                 var exe = new Action(() =>
                 {
                     try
                     {
                         var http = App.CreateHttp();
-                        var data = http.GetJSON(selUrl);
+                        var data = http.GetJSON(checkUrl);
                         if (data != null && data.ContainsKey("sdstype"))
                         {
-                            d["sdstype"] = data["sdstype"];
+                            tokenInfo["sdstype"] = data["sdstype"];
                         }
 
                         if (data["code"].ToString() == "00")
                         {
-                            Invoke(callBack, d, true);
+                            Invoke(callBack, tokenInfo, true);
                         }
                         else
                         {
-                            Invoke(callBack, d, false);
+                            Invoke(callBack, tokenInfo, false);
                         }
                     }
                     catch (Exception e)
                     {
-                        d["error"] = "on";
-                        Invoke(callBack, d, false);
+                        tokenInfo["error"] = "on";
+                        Invoke(callBack, tokenInfo, false);
                         Log.Write(e);
                     }
 
