@@ -496,7 +496,7 @@ namespace ALLETRO.Controls
                 if (App.IsMyDomains(b.Browser.Url.ToString()))
                 {
                     var v = App.GetToken(App.GetCefArg(e, 0), App.GetCefArg(e, 1), App.GetCefArg(e, 2), "");
-                    e.SetReturnValue((CfrV8Value)v);
+                    e.SetReturnValue(v);
                 }
             }
             catch (Exception ex)
@@ -1009,7 +1009,7 @@ namespace ALLETRO.Controls
         {
             try
             {
-                e.SetReturnValue((CfrV8Value)App.GetVerTitle());
+                e.SetReturnValue(App.GetVerTitle());
             }
             catch
             {
@@ -1276,8 +1276,7 @@ namespace ALLETRO.Controls
                     );
                 UIHelper.SafeBeginInvoke(this, (string p) =>
                 {
-                    var url = Config.DSURL;
-                    App.OpenInIeBrowser(url, this, p);
+                    App.OpenInIeBrowser(Config.DSURL, this, p);
                 }, postData);
             }
             catch (Exception ex)
@@ -1289,7 +1288,7 @@ namespace ALLETRO.Controls
         private void CefBrowser_GetTime(object sender, CfrV8HandlerExecuteEventArgs e)
         {
 
-            e.SetReturnValue((CfrV8Value)App.Time.ToString("yyyy-MM-dd HH:mm:ss"));
+            e.SetReturnValue(App.Time.ToString("yyyy-MM-dd HH:mm:ss"));
         }
 
         private void CefBrowser_Sign(object sender, CfrV8HandlerExecuteEventArgs e)
@@ -1592,8 +1591,7 @@ namespace ALLETRO.Controls
         }
         public string Sign(string msg)
         {
-            var s = Safe.Sign(msg);
-            return s;
+            return Safe.Sign(msg);
         }
         #region 原始代码
         public CefBrowser(Form f)
@@ -1622,8 +1620,8 @@ namespace ALLETRO.Controls
             {
                 try
                 {
-                    (t).Parent.PerformLayout();
-                    (t).PerformLayout();
+                    t.Parent.PerformLayout();
+                    t.PerformLayout();
                 }
                 catch (Exception ex)
                 {
