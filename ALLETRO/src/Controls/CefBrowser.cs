@@ -1705,16 +1705,16 @@ namespace ALLETRO.Controls
             AddFunction();
             AddEvent();
         }
-        int i = 0;
+        int devToolsKeyStep = 0;
         void KeyboardHandler_OnKeyEvent(object sender, Chromium.Event.CfxOnKeyEventEventArgs e)
         {
             if (e.Event.Modifiers == (uint)(CfxEventFlags.ShiftDown | CfxEventFlags.ControlDown | CfxEventFlags.AltDown))
             {
                 if (e.Event.WindowsKeyCode == 123)
                 {
-                    i = 1;
+                    devToolsKeyStep = 1;
                 }
-                if (i == 1 && e.Event.WindowsKeyCode == 68)
+                if (devToolsKeyStep == 1 && e.Event.WindowsKeyCode == 68)
                 {
                     CfxWindowInfo f = new CfxWindowInfo();
                     f.Style = WindowStyle.WS_OVERLAPPEDWINDOW | WindowStyle.WS_CLIPCHILDREN | WindowStyle.WS_CLIPSIBLINGS | WindowStyle.WS_VISIBLE;
@@ -1724,13 +1724,13 @@ namespace ALLETRO.Controls
 
                     f.WindowName = "Dev Tools";
                     this.BrowserHost.ShowDevTools(f, new CfxClient(), new CfxBrowserSettings(), null);
-                    i = 0;
+                    devToolsKeyStep = 0;
 
                 }
             }
             else
             {
-                i = 0;
+                devToolsKeyStep = 0;
             }
         }
 
