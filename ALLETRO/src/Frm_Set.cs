@@ -92,13 +92,13 @@ namespace ALLETRO
 
         private void Frm_Set_Load(object sender, EventArgs e)
         {
-            string str;
+            string value;
             try
             {
-                str = App.Get("", "Safe-Mode", "");
+                value = App.Get("", "Safe-Mode", "");
                 // Only the stored value "1" turns the switch on. A missing or empty value leaves
                 // safe mode off.
-                this.Switch_Safe.Value = (str == "1") ? true : false;
+                this.Switch_Safe.Value = value == "1";
             }
             catch
             {
@@ -122,15 +122,15 @@ namespace ALLETRO
             }
             try
             {
-                str = App.Get("", "Proxy-Use", "");
-                this.chk_SetProxy.Checked = str == "1";
+                value = App.Get("", "Proxy-Use", "");
+                this.chk_SetProxy.Checked = value == "1";
                 // Calling the handler directly syncs the text boxes' enabled state even when
                 // setting Checked raised no change event.
                 this.chk_SetProxy_CheckValueChanged(null, null);
-                string str2 = App.Get("", "Proxy-Server", "");
-                string str3 = App.Get("", "Proxy-Port", "");
-                this.Txt_Server.Text = str2;
-                this.Txt_Port.Text = str3;
+                string server = App.Get("", "Proxy-Server", "");
+                string port = App.Get("", "Proxy-Port", "");
+                this.Txt_Server.Text = server;
+                this.Txt_Port.Text = port;
             }
             catch
             {
@@ -408,9 +408,9 @@ namespace ALLETRO
                 try
                 {
                     key = Registry.CurrentUser.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run");
-                    object obj2 = key.GetValue("ABCCSZJ");
+                    object entry = key.GetValue("ABCCSZJ");
                     // An existing entry is kept as is, even if it holds a different path.
-                    if (obj2 == null)
+                    if (entry == null)
                     {
                         // Quoting keeps a path that contains spaces as a single command.
                         key.SetValue("ABCCSZJ", "\"" + Application.ExecutablePath + "\"");
@@ -441,14 +441,14 @@ namespace ALLETRO
             {
                 // Server and port are stored even when the proxy is off, so they reappear the next
                 // time the dialog opens.
-                string text = this.Txt_Server.Text.Trim();
-                string str2 = this.Txt_Port.Text.Trim();
-                App.Set("", "Proxy-Server", text, "");
-                App.Set("", "Proxy-Port", str2, "");
+                string server = this.Txt_Server.Text.Trim();
+                string port = this.Txt_Port.Text.Trim();
+                App.Set("", "Proxy-Server", server, "");
+                App.Set("", "Proxy-Port", port, "");
                 if (this.chk_SetProxy.Checked)
                 {
                     App.Set("", "Proxy-Use", "1", "");
-                    IEProxySetting.SetProxy(text + ":" + str2, null);
+                    IEProxySetting.SetProxy(server + ":" + port, null);
                 }
                 else
                 {
