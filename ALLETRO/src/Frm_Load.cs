@@ -43,7 +43,7 @@ namespace ALLETRO {
                 string port = App.Get("", "Proxy-Port", "");
                 try {
                     IEProxyManagment.IEProxySetting.SetProxy(proxyserver + ":" + port, null);
-                } catch(Exception __ex) { Log.Write(__ex); }
+                } catch(Exception ex) { Log.Write(ex); }
             }
         }
 
@@ -64,7 +64,7 @@ namespace ALLETRO {
                 // subscribes once per splash run.
                 SOAClient.GetInstance("").OnGetNewAccessToken += new Action<JavaScriptObject>(this.Frm_Load_OnGetNewAccessToken);
                 Safe.SetCertData(Properties.Resources.tdps, "<cert-password>");
-            } catch(Exception __ex) { Log.Write(__ex); }
+            } catch(Exception ex) { Log.Write(ex); }
         }
 
         private void Frm_Load_OnGetNewAccessToken(JavaScriptObject obj) {
@@ -77,7 +77,7 @@ namespace ALLETRO {
                 var update = new AutoUpdate(autoUpdate);
                 update.OnUpdateChange += new OnUpdateChangeDelegate(this.Auto_OnUpdateChange);
                 update.Start();
-            } catch(Exception __ex) { Log.Write(__ex); }
+            } catch(Exception ex) { Log.Write(ex); }
         }
 
         /// <summary>
@@ -91,7 +91,7 @@ namespace ALLETRO {
         public void CheckSystem() {
             try {
                 Vars.IsXP = App.ISXP();
-            } catch(Exception __ex) { Log.Write(__ex); }
+            } catch(Exception ex) { Log.Write(ex); }
         }
 
         /// <summary>
@@ -107,7 +107,7 @@ namespace ALLETRO {
                     } else {
                         Config.ApplyNorm();
                     }
-                } catch(Exception __ex) { Log.Write(__ex); }
+                } catch(Exception ex) { Log.Write(ex); }
             }
         }
 
@@ -177,28 +177,28 @@ namespace ALLETRO {
                 var workFolder = System.IO.Path.GetDirectoryName(Application.ExecutablePath);
                 Win32DllWrap.Registe(System.IO.Path.Combine(workFolder, "ABC4000\\CellCtrl\\CellCtrl5.ocx"));
                 Win32DllWrap.Registe(System.IO.Path.Combine(workFolder, "ABC4000\\CellCtrl\\YRWXls.ocx"));
-            } catch (Exception __ex) { Log.Write(__ex); }
+            } catch (Exception ex) { Log.Write(ex); }
         }
         // <summary>
         // 清除CEF缓存文件
         // </summary>
         private void ClearCefCache() {
             try {
-                string __fullPath = System.AppDomain.CurrentDomain.BaseDirectory;
-                var caches=System.IO.Path.Combine(__fullPath, "cef/caches");
+                string baseDir = System.AppDomain.CurrentDomain.BaseDirectory;
+                var caches=System.IO.Path.Combine(baseDir, "cef/caches");
                 if(System.IO.Directory.Exists(caches)) {
-                    var __dircache = new System.IO.DirectoryInfo(caches);
+                    var cacheDir = new System.IO.DirectoryInfo(caches);
                     // Only top-level files are removed and subfolders stay. A file that cannot be
                     // deleted is skipped without logging.
-                    foreach(var fi in __dircache.GetFiles()) {
+                    foreach(var fi in cacheDir.GetFiles()) {
                         try {
                             System.IO.File.Delete(fi.FullName);
                         }
                         catch { }
                     }
                 }
-            }catch(Exception __ex) {
-                Log.Write(__ex);
+            }catch(Exception ex) {
+                Log.Write(ex);
             }
             Log.Info("清除cef缓存成功");
         } 
@@ -269,9 +269,9 @@ namespace ALLETRO {
                 if(Funs.IsAdmin()) {
                     const string FipsPolicyRegPath = @"SYSTEM\CurrentControlSet\Control\Lsa\FipsAlgorithmPolicy";
                     Microsoft.Win32.RegistryKey FipsPolicyReg = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(FipsPolicyRegPath, true) ?? Microsoft.Win32.Registry.LocalMachine.CreateSubKey(FipsPolicyRegPath);
-                    var __obj = FipsPolicyReg.GetValue("Enabled");
-                    if(__obj != null) {
-                        if(__obj.ToString() != "0") {
+                    var enabled = FipsPolicyReg.GetValue("Enabled");
+                    if(enabled != null) {
+                        if(enabled.ToString() != "0") {
                             FipsPolicyReg.SetValue("Enabled", 0);
                             Log.Info("修复md5加密成功");
                         }
@@ -295,15 +295,15 @@ namespace ALLETRO {
                     DataBase.ExecuteNonQuery("alter table app_store add column expired_time INTEGER DEFAULT 0 ;");
                     //webkit://store缓存表
                 }
-            } catch(Exception __ex) { Log.Write(__ex); }
+            } catch(Exception ex) { Log.Write(ex); }
         }
 
         //给server端请求用的token
         public void GetAccessToken() {
             try {
                 Log.Info("开始获取新accessToken");
-                string __acstoken = SOAClient.GetInstance(Vars.UserToken).GetNewAccessToken();
-                App.SetToken("", "0", __acstoken, "", "");
+                string accessToken = SOAClient.GetInstance(Vars.UserToken).GetNewAccessToken();
+                App.SetToken("", "0", accessToken, "", "");
                 Log.Info("获取accessToken完成");
             }catch (WebException weex) {
                 UIHelper.SafeInvoke(this, new InvokeCall(() => {
@@ -313,8 +313,8 @@ namespace ALLETRO {
                 }));
                 Log.Write(weex);
             }
-            catch(Exception __ex) {
-                Log.Write(__ex);
+            catch(Exception ex) {
+                Log.Write(ex);
             }
         }
 
@@ -330,8 +330,8 @@ namespace ALLETRO {
                     System.IO.File.WriteAllBytes(database, Properties.Resources.must);
                     Log.Info("创建数据库完成...");
                 } else {
-                    System.IO.FileInfo __fil = new System.IO.FileInfo(database);
-                    if(__fil.Length < 1000) {
+                    System.IO.FileInfo fileInfo = new System.IO.FileInfo(database);
+                    if(fileInfo.Length < 1000) {
                         System.IO.File.Delete(database);
                         System.IO.File.WriteAllBytes(database, Properties.Resources.must);
                         Log.Warning("空数据库，重建数据库成功");
@@ -342,24 +342,23 @@ namespace ALLETRO {
         }
 
         public static void GenSessionId() {
-            string __id = Guid.NewGuid().ToString("N");
-            Vars.SessionId = __id;
+            Vars.SessionId = Guid.NewGuid().ToString("N");
         }
 
         public static void ClearUserLoginInfo() {
             // Stored login keys are grouped under the server's host name, so only this server's
             // entries are cleared.
-            string __db = new Uri(Config.SERVERURL).DnsSafeHost;
+            string host = new Uri(Config.SERVERURL).DnsSafeHost;
             App.ClearToken();
             App.ClearExpDate();
-            App.Set(__db, "", "", "");
-            App.Set(__db, "bind-dzsb", "", "");
-            App.Set(__db, "bind-hnds", "", "");
-            App.Set(__db, "bind-etax", "", "");
-            App.Set(__db, "access", "", "");
-            App.Set(__db, "dzswj-tmp-login", "", "");
-            App.Set(__db, "u", "", "");
-            App.Set(__db, "s", "", "");
+            App.Set(host, "", "", "");
+            App.Set(host, "bind-dzsb", "", "");
+            App.Set(host, "bind-hnds", "", "");
+            App.Set(host, "bind-etax", "", "");
+            App.Set(host, "access", "", "");
+            App.Set(host, "dzswj-tmp-login", "", "");
+            App.Set(host, "u", "", "");
+            App.Set(host, "s", "", "");
             Log.Warning("清除登陆信息成功");
         }
 
@@ -378,9 +377,9 @@ namespace ALLETRO {
                 JavaScriptObject dic = App.CreateHttp().GetJSON(Config.IPURL, null);
                 // IP and Region are only set when code is "0".
                 if(dic["code"].ToString() == "0") {
-                    JavaScriptObject __data = dic["data"] as JavaScriptObject;
-                    Vars.IP = __data["ip"].ToString();
-                    Vars.Region = Unicode2String(__data["country"].ToString()) + Unicode2String(__data["region"].ToString()) + Unicode2String(__data["city"].ToString());
+                    JavaScriptObject data = dic["data"] as JavaScriptObject;
+                    Vars.IP = data["ip"].ToString();
+                    Vars.Region = Unicode2String(data["country"].ToString()) + Unicode2String(data["region"].ToString()) + Unicode2String(data["city"].ToString());
 
                 }
                 Log.Warning("获取用户IP成功");
@@ -508,8 +507,8 @@ namespace ALLETRO {
             string userState = e.UserState.ToString();
             //升级出现问题显示窗口
             if(userState.Contains("连续3次升级失败")) {
-                var __frm = new Frm_UpdateError();
-                __frm.ShowDialog();
+                var frm = new Frm_UpdateError();
+                frm.ShowDialog();
             } else {
                 this.labelX1.Text = string.Format("<font color=\"#FFFFFF\">{0}...</font>", userState);
             }
