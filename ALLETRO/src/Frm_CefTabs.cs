@@ -98,7 +98,7 @@ namespace ALLETRO
         public void AddCef(string url, IBrowser parent)
         {
             //打开最后一个可以使用的对象
-            CefBrowser xb;
+            CefBrowser browser;
             // Closed tabs are hidden rather than removed, so the first hidden tab with a browser
             // is reused before a new tab and browser are created.
             foreach (TabItem tab in Tab_Browsers.Tabs)
@@ -106,7 +106,7 @@ namespace ALLETRO
                 if (tab.Visible==false)
                 {
                     
-                    xb = (tab.AttachedControl.Controls[0] as CefBrowser);
+                    browser = (tab.AttachedControl.Controls[0] as CefBrowser);
                     // Removing and re-adding moves the reused tab to the end of the strip, so it
                     // shows up where a new tab would.
                     Tab_Browsers.Tabs.Remove(tab);
@@ -114,9 +114,9 @@ namespace ALLETRO
 
                     // A hidden tab whose first control is not a CefBrowser has still been moved to
                     // the end; the loop then goes on looking for another hidden tab.
-                    if (xb != null)
+                    if (browser != null)
                     {
-                        xb.LoadUrl(url);
+                        browser.LoadUrl(url);
                         Tab_Browsers.SelectedTab =tab; 
                         tab.Visible = true;
                         return;
