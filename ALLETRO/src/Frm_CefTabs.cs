@@ -483,6 +483,5 @@ namespace ALLETRO
             this.ResumeLayout(false);
 
         }
-        static InvokeCall<object, string> eb;
     }
 }
