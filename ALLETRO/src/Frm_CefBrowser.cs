@@ -235,7 +235,7 @@ namespace ALLETRO
         }
         #region 匹配
 
-        private void dz(string t)
+        private void ShowTitle(string t)
         {
             if (t != "about:blank")
             {
