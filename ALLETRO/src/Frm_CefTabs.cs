@@ -276,7 +276,7 @@ namespace ALLETRO
             TabItem tabItem = (TabItem)sender;
             if (tabItem.AttachedControl.Controls.Count > 0)
             {
-                ((tabItem.AttachedControl.Controls[0] as CefBrowser)).LoadUrl("about:blank");
+                (tabItem.AttachedControl.Controls[0] as CefBrowser).LoadUrl("about:blank");
             }
             tabItem.Visible = false;
             // Cancelling keeps the tab item and its browser in the strip; AutoCloseTabs would
