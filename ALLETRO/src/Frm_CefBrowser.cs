@@ -65,7 +65,7 @@ namespace ALLETRO
 
             if (pars.ContainsKey("title") && pars["title"]!= null)
             {
-                this.Text = pars["title"].ToString();    //设置窗口对象的标题，属于窗口对象的成员属性
+                this.Text = pars["title"];    //设置窗口对象的标题，属于窗口对象的成员属性
             }
 
             // Any value other than exactly "true" hides the header and removes its reserved
