@@ -122,11 +122,11 @@ namespace ALLETRO
                 {
                     UpdateAysCurrent = 0;
                     string url = Config.AYSURL + "smart-accept/wssb/system/date.html?t=" + DateTime.Now.ToBinary().ToString();
-                    string str1 = App.CreateHttp().Get(url, null);
+                    string serverTime = App.CreateHttp().Get(url, null);
                     DateTime aysTime = DateTime.Now;
                     // If the server reply is not a parseable date, App.Time keeps its current
                     // value.
-                    if (DateTime.TryParse(str1, out aysTime))
+                    if (DateTime.TryParse(serverTime, out aysTime))
                     {
                         App.Time = aysTime;
                     }
@@ -148,9 +148,9 @@ namespace ALLETRO
                 }
 
             }
-            catch (Exception ex1)
+            catch (Exception ex)
             {
-                ABC.Tools.Log.Write(ex1);
+                ABC.Tools.Log.Write(ex);
             }
             finally
             {
@@ -309,12 +309,12 @@ namespace ALLETRO
         /// </summary>
         public void SetStyle()
         {
-            string str1 = App.Get("", "skin", "");
-            if (string.IsNullOrEmpty(str1))
+            string colorStr = App.Get("", "skin", "");
+            if (string.IsNullOrEmpty(colorStr))
             {
-                str1 = "#00BCD5";
+                colorStr = "#00BCD5";
             }
-            SetSkin(str1);
+            SetSkin(colorStr);
         }
         #endregion
         #region 窗体事件区
@@ -421,9 +421,9 @@ namespace ALLETRO
         public string GetUid()
         {
             string key = new Uri(Config.SERVERURL).DnsSafeHost;
-            string str1 = App.Get(key, "u", "");
-            str1 = string.IsNullOrEmpty(str1) ? "{}" : str1;
-            JavaScriptObject j = ABC.Tools.JSON.Parse<JavaScriptObject>(str1);
+            string userJson = App.Get(key, "u", "");
+            userJson = string.IsNullOrEmpty(userJson) ? "{}" : userJson;
+            JavaScriptObject j = ABC.Tools.JSON.Parse<JavaScriptObject>(userJson);
             if (j.Count != 0)
             {
                 return ((j["ui"] as JavaScriptObject)["id"]).ToString();
@@ -521,12 +521,12 @@ namespace ALLETRO
            {
                // Read before clearing, because clearing AsynUrl is what re-opens AsynUrlCall to
                // new requests.
-               string url111 = this.AsynUrl;
+               string resolvedUrl = this.AsynUrl;
                this.AsynUrl = "";
                this.SafeBeginInvoke<string>((u) =>
                {
                    callBack(u);
-               }, url111);
+               }, resolvedUrl);
            }, null);
 
         }
@@ -642,8 +642,8 @@ namespace ALLETRO
                         string userPicturePath = GetStringValue(ui, "userPicturePath");
                         // Relative picture paths are prefixed with Config.IMGURL; paths starting
                         // with "http" are used as they are.
-                        string userPicturePath1 = userPicturePath.StartsWith("http") ? userPicturePath : Config.IMGURL + userPicturePath;
-                        AsynGetImg(userPicturePath1);
+                        string pictureUrl = userPicturePath.StartsWith("http") ? userPicturePath : Config.IMGURL + userPicturePath;
+                        AsynGetImg(pictureUrl);
                     }
                     CsppMessage.Clear();
                 }
@@ -1185,8 +1185,8 @@ namespace ALLETRO
                 this.RebackProxy();
                 System.Windows.Forms.Application.Exit();
 
-                Process[] str1 = Process.GetProcessesByName(System.Reflection.Assembly.GetEntryAssembly().FullName.Split(',')[0]);
-                str1[0].Kill();
+                Process[] processes = Process.GetProcessesByName(System.Reflection.Assembly.GetEntryAssembly().FullName.Split(',')[0]);
+                processes[0].Kill();
             }
             catch (Exception ex)
             {
@@ -1221,11 +1221,11 @@ namespace ALLETRO
         /// </summary>
         void 在线升级ToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            string url = string.Format("{0}\\update\\ALLETROUpdate.exe", Application.StartupPath);
-            if (File.Exists(url))
+            string updater = string.Format("{0}\\update\\ALLETROUpdate.exe", Application.StartupPath);
+            if (File.Exists(updater))
             {
                 Process prc = new Process();
-                prc.StartInfo.FileName = url;
+                prc.StartInfo.FileName = updater;
                 prc.Start();
             }
             else
