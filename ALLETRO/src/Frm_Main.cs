@@ -970,7 +970,7 @@ namespace ALLETRO
             byte red = ABC.Tools.Safe.FromHex(colorstr.Substring(0, 2))[0];
             byte green = ABC.Tools.Safe.FromHex(colorstr.Substring(2, 2))[0];
             byte blue = ABC.Tools.Safe.FromHex(colorstr.Substring(4, 2))[0];
-            Color color = Color.FromArgb((int)red, (int)green, (int)blue);
+            Color color = Color.FromArgb(red, green, blue);
             this.BackColor = color;
             this.Pan_Header.Style.BackColor1.Color = color;
             this.Pan_Footer.Style.BackColor1.Color = color;
