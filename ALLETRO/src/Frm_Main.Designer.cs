@@ -86,7 +86,7 @@ namespace ALLETRO
             this.Pan_Header.Style.GradientAngle = 90;
             this.Pan_Header.TabIndex = 0;
             this.Pan_Header.DoubleClick += new System.EventHandler(this.Pan_Header_DoubleClick);
-            this.Pan_Header.MouseDown += new System.Windows.Forms.MouseEventHandler(this.panelEx1_MouseDown);
+            this.Pan_Header.MouseDown += new System.Windows.Forms.MouseEventHandler(this.Pan_Header_MouseDown);
             // 
             // formButtons1
             // 

@@ -322,7 +322,7 @@ namespace ALLETRO
         {
             this.SwitchHref("#index");
         }
-        void panelEx1_MouseDown(object sender, MouseEventArgs e)
+        void Pan_Header_MouseDown(object sender, MouseEventArgs e)
         {
             DateTime now = System.DateTime.Now;
             // A press within 300 ms of the previous one skips the window drag, so the header's
