@@ -72,14 +72,14 @@ namespace ALLETRO
             this.Height = 800;
             this.SetStyle();
             this.AddBrowser();
-            this.formButtons1.OnClickHelp += WindowTools1_OnClickHelp;
-            this.formButtons1.OnClickSkin += WindowTools1_OnClickSkin;
-            this.formButtons1.OnClose += WindowTools1_OnClose;
-            this.formButtons1.OnExit += WindowTools1_OnExit;
-            this.formButtons1.OnFeed += WindowTools1_OnFeed;
-            this.formButtons1.OnSet += WindowTools1_OnSet;
-            this.formButtons1.OnUpdate += WindowTools1_OnUpdate;
-            this.formButtons1.OnInfo += WindowTools1_OnInfo;
+            this.formButtons1.OnClickHelp += FormButtons1_OnClickHelp;
+            this.formButtons1.OnClickSkin += FormButtons1_OnClickSkin;
+            this.formButtons1.OnClose += FormButtons1_OnClose;
+            this.formButtons1.OnExit += FormButtons1_OnExit;
+            this.formButtons1.OnFeed += FormButtons1_OnFeed;
+            this.formButtons1.OnSet += FormButtons1_OnSet;
+            this.formButtons1.OnUpdate += FormButtons1_OnUpdate;
+            this.formButtons1.OnInfo += FormButtons1_OnInfo;
             // System.Timers.Timer fires on pool threads, so every Elapsed handler must marshal UI
             // work through SafeBeginInvoke.
             timer = new System.Timers.Timer();
@@ -198,27 +198,27 @@ namespace ALLETRO
         {
             App.Time = obj;
         }
-        private void WindowTools1_OnInfo()
+        private void FormButtons1_OnInfo()
         {
             new Frm_About().ShowDialog();
         }
 
-        private void WindowTools1_OnUpdate()
+        private void FormButtons1_OnUpdate()
         {
             在线升级ToolStripMenuItem_Click(null, null);
         }
 
-        private void WindowTools1_OnSet()
+        private void FormButtons1_OnSet()
         {
             new Frm_Set().ShowDialog();
         }
 
-        private void WindowTools1_OnFeed()
+        private void FormButtons1_OnFeed()
         {
-            WindowTools1_OnClickHelp();
+            FormButtons1_OnClickHelp();
         }
 
-        private void WindowTools1_OnExit()
+        private void FormButtons1_OnExit()
         {
             退出ToolStripMenuItem_Click(null, null);
         }
@@ -238,7 +238,7 @@ namespace ALLETRO
                 ABC.Tools.Log.Write(ex);
             }    
         }
-        private void WindowTools1_OnClose()
+        private void FormButtons1_OnClose()
         {
             InnerClose();
         }
@@ -264,7 +264,7 @@ namespace ALLETRO
                 ABC.Tools.Log.Write(ex);
             }
         }
-        void WindowTools1_OnClickSkin()
+        void FormButtons1_OnClickSkin()
         {
             Dictionary<string, string> param = new Dictionary<string, string>() {
                 {"isShowHeader", "false"},
@@ -282,7 +282,7 @@ namespace ALLETRO
         {
             this.SetSkin(obj.ToString());
         }
-        void WindowTools1_OnClickHelp()
+        void FormButtons1_OnClickHelp()
         {
             if (IsLogin())
             {
@@ -945,7 +945,7 @@ namespace ALLETRO
 
                 this.SafeBeginInvoke(() =>
                 {
-                    WindowTools1_OnClickHelp();
+                    FormButtons1_OnClickHelp();
                 });
             }
             catch (Exception ex)
