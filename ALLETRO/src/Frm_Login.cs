@@ -32,9 +32,9 @@ namespace ALLETRO
             this.LoadPars();
             this.Browser.Fixed = true;
             this.Text = "用户登录";
-            JSObject __obj = this.Browser.GlobalObject["loc"] as JSObject;
-            __obj.AddFunction("SetUserInfo").Execute += new CfrV8HandlerExecuteEventHandler(this.Frm_Login_Execute_SetUserInfo);
-            __obj.AddFunction("SoaToDo").Execute += new CfrV8HandlerExecuteEventHandler(this.Frm_Login_SoaToDo);
+            JSObject loc = this.Browser.GlobalObject["loc"] as JSObject;
+            loc.AddFunction("SetUserInfo").Execute += new CfrV8HandlerExecuteEventHandler(this.Frm_Login_Execute_SetUserInfo);
+            loc.AddFunction("SoaToDo").Execute += new CfrV8HandlerExecuteEventHandler(this.Frm_Login_SoaToDo);
         }
 
         /// <summary>
@@ -51,8 +51,8 @@ namespace ALLETRO
         /// </summary>
         public void ToDo() {
             try {
-                string __url = App.BuildSOAUrl("uc/login/todo");
-                SOAClient.GetInstance(Vars.UserToken).Get(__url);
+                string url = App.BuildSOAUrl("uc/login/todo");
+                SOAClient.GetInstance(Vars.UserToken).Get(url);
             } catch (Exception ex) { Log.Write(ex); }
         }
 
@@ -66,12 +66,12 @@ namespace ALLETRO
         /// </summary>
         private void Frm_Login_Execute_SetUserInfo(object sender, CfrV8HandlerExecuteEventArgs e) {
             try {
-                string __json = App.GetCefArg(e, 1);
-                JavaScriptObject __obj = JSON.Parse<JavaScriptObject>(__json);
-                string __db = new Uri(Config.SERVERURL).DnsSafeHost;
-                App.Set(__db, "u", __json, "");
+                string json = App.GetCefArg(e, 1);
+                JavaScriptObject userInfo = JSON.Parse<JavaScriptObject>(json);
+                string key = new Uri(Config.SERVERURL).DnsSafeHost;
+                App.Set(key, "u", json, "");
                 // OnLogined is raised on the form's thread and only when there is a subscriber.
-                if(this.OnLogined != null) UIHelper.SafeInvoke(this, new InvokeCall<JavaScriptObject>(user => this.OnLogined(user)), __obj);
+                if(this.OnLogined != null) UIHelper.SafeInvoke(this, new InvokeCall<JavaScriptObject>(user => this.OnLogined(user)), userInfo);
             }catch(Exception ex) { Log.Write(ex); }
             //保存用户登录信息
         }
