@@ -29,9 +29,9 @@ namespace ALLETRO {
         /// </summary>
         private void Frm_SetSkin_Execute(object sender, CfrV8HandlerExecuteEventArgs e) {
             try {
-                string cefArg = App.GetCefArg(e, 0);
+                string color = App.GetCefArg(e, 0);
                 if (this.OnSetSkin != null) {
-                    this.OnSetSkin(cefArg);
+                    this.OnSetSkin(color);
                 }
             } catch {
             }
