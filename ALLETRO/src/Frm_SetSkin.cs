@@ -58,7 +58,7 @@ namespace ALLETRO {
             base.SuspendLayout();
             base.AutoScaleDimensions = new SizeF(6f, 12f);
             base.AutoScaleMode = AutoScaleMode.Font;
-            base.ClientSize = new Size(0x4b0, 800);
+            base.ClientSize = new Size(1200, 800);
             base.Icon = (Icon)resources.GetObject("$this.Icon");
             base.Name = "Frm_SetSkin";
             base.ShowInTaskbar = false;
