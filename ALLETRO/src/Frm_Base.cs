@@ -134,11 +134,11 @@ namespace ALLETRO
             // one channel, so "#00B7D7" becomes RGB(0,183,215). Fewer than six characters makes
             // Substring throw, and SetStyle catches it.
             colorstr = colorstr.Trim(new char[] { '#' });
-            byte b1 = Safe.FromHex(colorstr.Substring(0, 2))[0];
-            byte b2 = Safe.FromHex(colorstr.Substring(2, 2))[0];
-            byte b3 = Safe.FromHex(colorstr.Substring(4, 2))[0];
+            byte red = Safe.FromHex(colorstr.Substring(0, 2))[0];
+            byte green = Safe.FromHex(colorstr.Substring(2, 2))[0];
+            byte blue = Safe.FromHex(colorstr.Substring(4, 2))[0];
 
-            Color c = Color.FromArgb(b1, b2, b3);
+            Color c = Color.FromArgb(red, green, blue);
 
             circularProgress1.ProgressColor =c;
 
