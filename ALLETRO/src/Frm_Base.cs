@@ -251,16 +251,16 @@ namespace ALLETRO
             if (direction != 1)
             {
                 // Releases the panel's mouse capture so the system move or size loop can take the
-                // mouse. 161 is WM_NCLBUTTONDOWN, sent with the edge code.
+                // mouse. WM_NCLBUTTONDOWN is sent with the edge code.
                 Win32.ReleaseCapture();
-                Win32.PostMessage(this.Handle, 161, direction, 0);
+                Win32.PostMessage(this.Handle, Win32.WM_NCLBUTTONDOWN, direction, 0);
             }
             else
             {
                 Win32.ReleaseCapture();
-                // 274 is WM_SYSCOMMAND, and 61458 is SC_MOVE combined with HTCAPTION, which starts
+                // WM_SYSCOMMAND with SC_MOVE combined with HTCAPTION starts
                 // a window drag from the header.
-                Win32.SendMessage(this.Handle, 274, 61458, 0);
+                Win32.SendMessage(this.Handle, Win32.WM_SYSCOMMAND, Win32.SC_MOVE | Win32.HTCAPTION, 0);
             }
         }
 
