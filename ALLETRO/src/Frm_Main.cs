@@ -194,9 +194,9 @@ namespace ALLETRO
                 App.Time = App.Time.AddSeconds(1);
             }
         }
-        private void CsppMsg_OnUpdateTime(DateTime obj)
+        private void CsppMsg_OnUpdateTime(DateTime time)
         {
-            App.Time = obj;
+            App.Time = time;
         }
         private void FormButtons1_OnInfo()
         {
