@@ -1311,7 +1311,7 @@ namespace ALLETRO
             }
 
         }
-        private void Vist_Visit(object sender, CfxCookieVisitorVisitEventArgs e)
+        private void CookieVisitor_Visit(object sender, CfxCookieVisitorVisitEventArgs e)
         {
             Chromium.CfxCookieManager cm = Chromium.CfxCookieManager.GetGlobalManager(null);
             cm.DeleteCookies(Config.UCURL, e.Cookie.Name, null);

@@ -138,7 +138,7 @@ namespace ALLETRO.Gdzcjszj
                 cookies.Clear();
                 var visited = new System.Threading.ManualResetEvent(false);
                 CfxCookieVisitor cv = new CfxCookieVisitor();
-                cv.Visit += new CfxCookieVisitorVisitEventHandler(Vist_Visit);
+                cv.Visit += new CfxCookieVisitorVisitEventHandler(CookieVisitor_Visit);
                 cv.Visit += (sender, args) =>
                 {
                     if (args.Count == args.Total - 1)
@@ -188,7 +188,7 @@ namespace ALLETRO.Gdzcjszj
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void Vist_Visit(object sender, CfxCookieVisitorVisitEventArgs e)
+        private void CookieVisitor_Visit(object sender, CfxCookieVisitorVisitEventArgs e)
         {
             // 同名cookie按路径从长到短给出，只留第一个
             if (!cookies.ContainsKey(e.Cookie.Name))

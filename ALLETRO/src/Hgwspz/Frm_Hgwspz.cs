@@ -137,7 +137,7 @@ namespace ALLETRO.Hgwspz
                 cookies.Clear();
                 var visited = new System.Threading.ManualResetEvent(false);
                 CfxCookieVisitor visitor = new CfxCookieVisitor();
-                visitor.Visit += Vist_Visit;
+                visitor.Visit += CookieVisitor_Visit;
                 visitor.Visit += (sender, args) =>
                 {
                     if (args.Count == args.Total - 1)
@@ -186,7 +186,7 @@ namespace ALLETRO.Hgwspz
         object obj = new object();
 
 
-        private void Vist_Visit(object sender, CfxCookieVisitorVisitEventArgs e)
+        private void CookieVisitor_Visit(object sender, CfxCookieVisitorVisitEventArgs e)
         {
             // 同名cookie按路径从长到短给出，只留第一个
             if (!cookies.ContainsKey(e.Cookie.Name))
