@@ -175,8 +175,8 @@ namespace ALLETRO {
         public void RegeditHuaBiao() {
             try {
                 var workFolder = System.IO.Path.GetDirectoryName(Application.ExecutablePath);
-                Win32DllWrap.Registe(System.IO.Path.Combine(workFolder, "ABC4000\\CellCtrl\\CellCtrl5.ocx"));
-                Win32DllWrap.Registe(System.IO.Path.Combine(workFolder, "ABC4000\\CellCtrl\\YRWXls.ocx"));
+                Win32DllWrap.Register(System.IO.Path.Combine(workFolder, "ABC4000\\CellCtrl\\CellCtrl5.ocx"));
+                Win32DllWrap.Register(System.IO.Path.Combine(workFolder, "ABC4000\\CellCtrl\\YRWXls.ocx"));
             } catch (Exception ex) { Log.Write(ex); }
         }
         // <summary>

@@ -20,7 +20,7 @@ namespace ABC.Tools
         [UnmanagedFunctionPointer(CallingConvention.StdCall)]
         private delegate int DllRegisterServer();
 
-        public static void Registe(string path)
+        public static void Register(string path)
         {
             IntPtr module = LoadLibrary(path);
             if (module == IntPtr.Zero)
