@@ -192,49 +192,49 @@ namespace ALLETRO
         {
             // The values 10 to 17 equal the Win32 HT* hit-test codes, which is why _pan_MouseDown
             // can pass them as the WM_NCLBUTTONDOWN wParam.
-            const int WMSZ_BOTTOM = 15;
-            const int WMSZ_BOTTOMLEFT = 16;
-            const int WMSZ_BOTTOMRIGHT = 17;
-            const int WMSZ_LEFT = 10;
-            const int WMSZ_RIGHT = 11;
-            const int WMSZ_TOP = 12;
-            const int WMSZ_TOPLEFT = 13;
-            const int WMSZ_TOPRIGHT = 14;
-            int direction = 1;
+            const int HTBOTTOM = 15;
+            const int HTBOTTOMLEFT = 16;
+            const int HTBOTTOMRIGHT = 17;
+            const int HTLEFT = 10;
+            const int HTRIGHT = 11;
+            const int HTTOP = 12;
+            const int HTTOPLEFT = 13;
+            const int HTTOPRIGHT = 14;
+            int direction = Win32.HTCLIENT;
 
             int x1 = 5;
             int y1 = 5;
             if ((x < x1) && ((y - padding_top) > 0) && (y < y1))
             {
-                direction = WMSZ_TOPLEFT;
+                direction = HTTOPLEFT;
             }
             else if ((x < x1) && (y > (base.Height - y1-padding_top)))
             {
-                direction = WMSZ_BOTTOMLEFT;
+                direction = HTBOTTOMLEFT;
             }
             else if ((x > (base.Width - x1)) && (y > (base.Height - y1-padding_top)))
             {
-                direction = WMSZ_BOTTOMRIGHT;
+                direction = HTBOTTOMRIGHT;
             }
             else if ((x > (base.Width - x1)) && ((y - padding_top) > 0) && (y < y1))
             {
-                direction = WMSZ_TOPRIGHT;
+                direction = HTTOPRIGHT;
             }
             else if (x < x1)
             {
-                direction = WMSZ_LEFT;
+                direction = HTLEFT;
             }
             else if (x > (base.Width - x1))
             {
-                direction = WMSZ_RIGHT;
+                direction = HTRIGHT;
             }
             else if ((y - padding_top) > 0 && (y < y1))
             {
-                direction = WMSZ_TOP;
+                direction = HTTOP;
             }
             else if (y > (base.Height - y1 - padding_top))
             {
-                direction = WMSZ_BOTTOM;
+                direction = HTBOTTOM;
             }
             return direction;
         }
@@ -248,7 +248,7 @@ namespace ALLETRO
             // panel, which sits at (1,1).
             Point point = this.PointToClient(Control.MousePosition);
             int direction = BaseDirection(point.X, point.Y, 0);
-            if (direction != 1)
+            if (direction != Win32.HTCLIENT)
             {
                 // Releases the panel's mouse capture so the system move or size loop can take the
                 // mouse. WM_NCLBUTTONDOWN is sent with the edge code.
@@ -348,37 +348,37 @@ namespace ALLETRO
         }
 
         /// <summary>
-        /// Code 1 leaves the cursor unchanged. 10/11 are horizontal, 12/15 vertical, 14/16 NE-SW,
-        /// and 13/17 NW-SE.
+        /// HTCLIENT leaves the cursor unchanged. Left/right are horizontal, top/bottom vertical,
+        /// top-right/bottom-left NE-SW, and top-left/bottom-right NW-SE.
         /// </summary>
         public void SetCursor(int dir)
         {
-            if (dir != 1)
+            if (dir != Win32.HTCLIENT)
             {
                 switch (dir)
                 {
-                    case 10:
+                    case Win32.HTLEFT:
                         this.Cursor = Cursors.SizeWE;
                         return;
-                    case 11:
+                    case Win32.HTRIGHT:
                         this.Cursor = Cursors.SizeWE;
                         return;
-                    case 12:
+                    case Win32.HTTOP:
                         this.Cursor = Cursors.SizeNS;
                         return;
-                    case 15:
+                    case Win32.HTBOTTOM:
                         this.Cursor = Cursors.SizeNS;
                         return;
-                    case 16:
+                    case Win32.HTBOTTOMLEFT:
                         this.Cursor = Cursors.SizeNESW;
                         return;
-                    case 14:
+                    case Win32.HTTOPRIGHT:
                         this.Cursor = Cursors.SizeNESW;
                         return;
-                    case 17:
+                    case Win32.HTBOTTOMRIGHT:
                         this.Cursor = Cursors.SizeNWSE;
                         return;
-                    case 13:
+                    case Win32.HTTOPLEFT:
                         this.Cursor = Cursors.SizeNWSE;
                         return;
                     default:
@@ -392,7 +392,7 @@ namespace ALLETRO
         {
             Point point = this.PointToClient(Control.MousePosition);
             int direction = this.BaseDirection(point.X, point.Y, 0);
-            if (direction != 1)
+            if (direction != Win32.HTCLIENT)
             {
                 SetCursor(direction);
             }
