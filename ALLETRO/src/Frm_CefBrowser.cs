@@ -206,7 +206,6 @@ namespace ALLETRO
         /// </summary>
         private void LifeSpanHandler_OnBeforePopup(object sender, CfxOnBeforePopupEventArgs e)
         {
-            string url = e.TargetUrl;
             UIHelper.SafeBeginInvoke<string>(this, (u) => 
             {
                 pendingUrls.Enqueue(u);

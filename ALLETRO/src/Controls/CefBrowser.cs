@@ -1326,7 +1326,6 @@ namespace ALLETRO.Controls
 
             if (App.IsMyDomains(b.Browser.Url.ToString()))
             {
-                var js = App.GetCefArg(e, 0);
                 var back = App.GetCefArg(e, 1);
                 this.EvaluateJavascript(e.Arguments[0].StringValue,
                     (s, ex) =>
