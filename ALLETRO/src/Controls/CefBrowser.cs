@@ -307,10 +307,10 @@ namespace ALLETRO.Controls
             loc.AddFunction("Des").Execute += CefBrowser_Des;
             loc.AddFunction("WriteLog").Execute += CefBrowser_WriteLog;
             loc.AddFunction("Logout").Execute += CefBrowser_Logout;
-            var ex = GlobalObject.AddObject("external");
-            ex.AddFunction("ReportPrint").Execute += CefBrowser_ReportPrint;
-            ex.AddFunction("PrintView").Execute += CefBrowser_PrintView;
-            ex.AddFunction("SavePDF").Execute += CefBrowser_SavePDf;
+            var external = GlobalObject.AddObject("external");
+            external.AddFunction("ReportPrint").Execute += CefBrowser_ReportPrint;
+            external.AddFunction("PrintView").Execute += CefBrowser_PrintView;
+            external.AddFunction("SavePDF").Execute += CefBrowser_SavePDf;
         }
 
         private void CefBrowser_Logout(object sender, CfrV8HandlerExecuteEventArgs e)
@@ -330,10 +330,10 @@ namespace ALLETRO.Controls
         {
             try
             {
-                var msg = App.GetCefArg(e, 0);
-                var p = App.GetCefArg(e, 1);
-                var v = App.GetCefArg(e, 2);
-                var sign = Convert.ToBase64String(Safe.RsaCsharp(msg, p, Encoding.UTF8.GetBytes(v)));
+                var modulus = App.GetCefArg(e, 0);
+                var exponent = App.GetCefArg(e, 1);
+                var text = App.GetCefArg(e, 2);
+                var sign = Convert.ToBase64String(Safe.RsaCsharp(modulus, exponent, Encoding.UTF8.GetBytes(text)));
                 e.SetReturnValue(CfrV8Value.CreateString(sign));
             }
             catch (Exception ex)
