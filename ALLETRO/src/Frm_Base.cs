@@ -190,51 +190,43 @@ namespace ALLETRO
         /// </summary>
         protected virtual int BaseDirection(int x, int y, int padding_top=0)
         {
-            // The values 10 to 17 equal the Win32 HT* hit-test codes, which is why _pan_MouseDown
-            // can pass them as the WM_NCLBUTTONDOWN wParam.
-            const int HTBOTTOM = 15;
-            const int HTBOTTOMLEFT = 16;
-            const int HTBOTTOMRIGHT = 17;
-            const int HTLEFT = 10;
-            const int HTRIGHT = 11;
-            const int HTTOP = 12;
-            const int HTTOPLEFT = 13;
-            const int HTTOPRIGHT = 14;
+            // The results are the Win32 HT* hit-test codes, which is why _pan_MouseDown can pass
+            // them as the WM_NCLBUTTONDOWN wParam.
             int direction = Win32.HTCLIENT;
 
             int x1 = 5;
             int y1 = 5;
             if ((x < x1) && ((y - padding_top) > 0) && (y < y1))
             {
-                direction = HTTOPLEFT;
+                direction = Win32.HTTOPLEFT;
             }
             else if ((x < x1) && (y > (base.Height - y1-padding_top)))
             {
-                direction = HTBOTTOMLEFT;
+                direction = Win32.HTBOTTOMLEFT;
             }
             else if ((x > (base.Width - x1)) && (y > (base.Height - y1-padding_top)))
             {
-                direction = HTBOTTOMRIGHT;
+                direction = Win32.HTBOTTOMRIGHT;
             }
             else if ((x > (base.Width - x1)) && ((y - padding_top) > 0) && (y < y1))
             {
-                direction = HTTOPRIGHT;
+                direction = Win32.HTTOPRIGHT;
             }
             else if (x < x1)
             {
-                direction = HTLEFT;
+                direction = Win32.HTLEFT;
             }
             else if (x > (base.Width - x1))
             {
-                direction = HTRIGHT;
+                direction = Win32.HTRIGHT;
             }
             else if ((y - padding_top) > 0 && (y < y1))
             {
-                direction = HTTOP;
+                direction = Win32.HTTOP;
             }
             else if (y > (base.Height - y1 - padding_top))
             {
-                direction = HTBOTTOM;
+                direction = Win32.HTBOTTOM;
             }
             return direction;
         }
